@@ -24,7 +24,7 @@ namespace Keeper_2._0
             statement = "SELECT * FROM dbIns_fur WHERE ins_nom = " + place + " ORDER BY date_time, harm_nom ";
             dt_sel(statement, ref dt10m);
 
-            statement = "SELECT date_time FROM dbAn_par WHERE ins_nom = " + place + "ORDER BY date_time ";
+            statement = "SELECT date_time FROM dbAn_par WHERE ins_nom = " + place + " ORDER BY date_time ";
             dt_sel(statement, ref dt10m_av);
 
             double KuA = 0, KuB = 0, KuC = 0, KuN = 0;

@@ -354,6 +354,7 @@ namespace Keeper_2._0
             splitContainer5.Enabled = true;            
             menuStrip1.Enabled = true;            
             toolStrip1.Enabled = true;
+            fl_arh_change = true;
             TreeView_construction();
         }
          

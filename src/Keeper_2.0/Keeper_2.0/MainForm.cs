@@ -37,8 +37,8 @@ namespace Keeper_2._0
             cmb_load();//загрузка комбо приборов
 
             // список картинок
-            myiml.Images.Add(Image.FromFile("res\\mfolder.ico"));//папка
-            myiml.Images.Add(Image.FromFile("res\\mvalue.ico"));//документ
+            myiml.Images.Add(Image.FromFile(Path.Combine("res", "mfolder.ico")));//папка
+            myiml.Images.Add(Image.FromFile(Path.Combine("res", "mvalue.ico")));//документ
             if (toolStripComboBox1.Items.Count != 0)
             {
                  // выбираем первый и читаем из БД 

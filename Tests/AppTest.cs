@@ -1,0 +1,105 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Keeper_2._0;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Keeper.Tests
+{
+    /// <summary>
+    /// Программа в своей папке: свежая DataBase.sdf и res/, культура ru-RU, как на русской Windows.
+    /// </summary>
+    public abstract class AppTest : IDisposable
+    {
+        protected static readonly string bin = AppDomain.CurrentDomain.BaseDirectory;
+        protected readonly string dir = Path.Combine(Path.GetTempPath(), "keeper-" + Guid.NewGuid().ToString("N"));
+        protected MainForm form;
+
+        protected AppTest()
+        {
+            CultureInfo ru = new CultureInfo("ru-RU");
+            CultureInfo.DefaultThreadCurrentCulture = ru;
+            Thread.CurrentThread.CurrentCulture = ru;
+            Directory.CreateDirectory(Path.Combine(dir, "res"));
+            File.Copy(Path.Combine(bin, "DataBase.sdf"), Path.Combine(dir, "DataBase.sdf"));
+            foreach (string ico in Directory.GetFiles(Path.Combine(bin, "res")))
+                File.Copy(ico, Path.Combine(dir, "res", Path.GetFileName(ico)));
+            Environment.CurrentDirectory = dir;
+        }
+
+        /// <summary>запуск главного окна (MainForm_Load)</summary>
+        protected MainForm Start()
+        {
+            form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        protected T Get<T>(string name)
+        {
+            return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(form);
+        }
+
+        protected object Call(string name, params object[] args)
+        {
+            try
+            {
+                return typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(form, args);
+            }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        protected static T Control<T>(Form f, string name) where T : Control
+        {
+            return (T)f.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>пункт меню по тексту: нажатие, как пользователем</summary>
+        protected void Menu(string text)
+        {
+            Get<MenuStrip>("menuStrip1").Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>())
+                .Single(i => i.Text == text).PerformClick();
+        }
+
+        /// <summary>
+        /// следующие модальные окна (диалог, MessageBox) по очереди получают свое действие; возвращает их заголовки
+        /// </summary>
+        protected static System.Collections.Generic.List<string> OnDialogs(params Action<Form>[] acts)
+        {
+            var seen = new System.Collections.Generic.List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            Form last = null;
+            timer.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+                if (f == null || f == last) return;
+                last = f;
+                seen.Add(f.Text);
+                if (seen.Count == acts.Length) timer.Dispose();
+                Action<Form> act = acts[seen.Count - 1];
+                f.BeginInvoke(new Action(() => act(f)));//после выхода из Tick: окно, открытое действием, тоже будет обработано
+            };
+            timer.Start();
+            return seen;
+        }
+
+        /// <summary>закрыть окно с ответом (кнопка MessageBox или диалога)</summary>
+        protected static Action<Form> Answer(DialogResult r)
+        {
+            return f => f.DialogResult = r;
+        }
+
+        public void Dispose()
+        {
+            if (form != null && !form.IsDisposed) form.Close();
+            Environment.CurrentDirectory = bin;
+            try { Directory.Delete(dir, true); } catch (IOException) { }
+        }
+    }
+}
