@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -93,6 +94,60 @@ namespace Keeper.Tests
         protected static Action<Form> Answer(DialogResult r)
         {
             return f => f.DialogResult = r;
+        }
+
+        protected void AddDevice(int typeIndex, int number, params System.Action<Form>[] after)
+        {
+            System.Action<Form> dialog = f =>
+            {
+                Control<ComboBox>(f, "Type_cmb").SelectedIndex = typeIndex;
+                Control<NumericUpDown>(f, "ID_nud").Value = number;
+                Control<Button>(f, "agree_button").PerformClick();
+            };
+            OnDialogs(new[] { dialog }.Concat(after).ToArray());
+            Menu("Добавить прибор");
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> All(Control c)
+        {
+            foreach (Control x in c.Controls) { yield return x; foreach (Control y in All(x)) yield return y; }
+        }
+
+        /// <summary>«Все новые» с выбором файла в диалоге, затем ответы на сообщения; ждет конца фоновой работы</summary>
+        protected System.Collections.Generic.List<string> Import(string file, params Action<Form>[] after)
+        {
+            Action<Form> open = f =>
+            {
+                All(f).OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = file;
+                All(f).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            };
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));//папка, с которой начинает диалог Mono
+            var boxes = OnDialogs(new[] { open }.Concat(after).ToArray());
+            Menu("Все новые");
+            var worker = Get<System.ComponentModel.BackgroundWorker>("backgroundWorker1");
+            while (worker.IsBusy || !Get<MenuStrip>("menuStrip1").Enabled) Application.DoEvents();
+            return boxes;
+        }
+
+        /// <summary>прибор КЭ.02 № 5 с импортированным файлом Sample</summary>
+        protected void Imported()
+        {
+            Start();
+            AddDevice(0, 5, Answer(DialogResult.OK));
+            Sample.File().Save(Path.Combine(dir, "5.IM2"));
+            Import(Path.Combine(dir, "5.IM2"));
+        }
+
+        protected DataTable Select(string sql)
+        {
+            object[] args = { sql, null };
+            Call("dt_sel", args);
+            return (DataTable)args[1];
+        }
+
+        protected int Count(string table)
+        {
+            return Convert.ToInt32(Select("SELECT count(*) AS n FROM " + table).Rows[0][0]);
         }
 
         public void Dispose()

@@ -13,18 +13,6 @@ namespace Keeper.Tests
             return Get<ToolStripComboBox>("toolStripComboBox1").Items.Cast<string>().ToArray();
         }
 
-        protected void AddDevice(int typeIndex, int number, params System.Action<Form>[] after)
-        {
-            System.Action<Form> dialog = f =>
-            {
-                Control<ComboBox>(f, "Type_cmb").SelectedIndex = typeIndex;
-                Control<NumericUpDown>(f, "ID_nud").Value = number;
-                Control<Button>(f, "agree_button").PerformClick();
-            };
-            OnDialogs(new[] { dialog }.Concat(after).ToArray());
-            Menu("Добавить прибор");
-        }
-
         [Fact]
         public void Start_fills_device_list_from_database()
         {

@@ -49,10 +49,13 @@ namespace Keeper_2._0
             double S40iA = 0, S40iB = 0, S40iC = 0, S40iN = 0;
             double shema, KTT;
 
-            toolStripProgressBar2.Minimum = 1;
-            toolStripProgressBar2.Maximum = dt10m.Rows.Count;
-            toolStripProgressBar2.Value = toolStripProgressBar2.Minimum;
-            toolStripProgressBar2.Step = 1;
+            ui_call(() =>
+            {
+                toolStripProgressBar2.Minimum = 1;
+                toolStripProgressBar2.Maximum = dt10m.Rows.Count;
+                toolStripProgressBar2.Value = toolStripProgressBar2.Minimum;
+                toolStripProgressBar2.Step = 1;
+            });
 
             
             foreach (DataRow row in dt10m.Rows)
@@ -71,7 +74,7 @@ namespace Keeper_2._0
                 }
                 if (analysed)
                 {
-                    toolStripProgressBar2.PerformStep();
+                    ui_call(() => toolStripProgressBar2.PerformStep());
                     continue;
                 }
                 shema = 1;
@@ -2001,7 +2004,7 @@ namespace Keeper_2._0
                     S40iC += S_kiC;
                     S40iN += S_kiN;
                 }
-                toolStripProgressBar2.PerformStep();
+                ui_call(() => toolStripProgressBar2.PerformStep());
             }
         }
     }

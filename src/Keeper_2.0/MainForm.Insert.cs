@@ -19,14 +19,13 @@ namespace Keeper_2._0
             int place = Convert.ToInt32(dev.Rows[0][0]);
 
             string[] osn_tables = { "", "dbIns_10m", "dbIns_fur", "dbIns_sost", "dbIns_yst" };
-            toolStripProgressBar1.Minimum = 0;
-            toolStripProgressBar1.Maximum = osn.GetLength(0) + imp.GetLength(0) + prov.GetLength(0) + osc.GetLength(0) + min.GetLength(0);
-            toolStripProgressBar1.Step = 1;
+            int rows = osn.GetLength(0) + imp.GetLength(0) + prov.GetLength(0) + osc.GetLength(0) + min.GetLength(0);
+            ui_call(() => { toolStripProgressBar1.Minimum = 0; toolStripProgressBar1.Maximum = rows; toolStripProgressBar1.Step = 1; });
             for (int r = 0; r < osn.GetLength(0); r++)
             {
                 int chan = (int)osn[r, 6];
                 if (osn[r, 0] != 0 && chan >= 1 && chan <= 4) { ins_record(osn_tables[chan], place, osn, r); }
-                toolStripProgressBar1.PerformStep();
+                ui_call(() => toolStripProgressBar1.PerformStep());
             }
             double[][,] pp = { imp, prov, osc };
             for (int t = 0; t < pp.Length; t++)
@@ -43,15 +42,21 @@ namespace Keeper_2._0
                             db_ins("INSERT INTO [dbIns_pp-osc] (ins_nom, date_time, type, Ua, Ub, Uc, Ia, Ib, Ic, nom) VALUES('" + place + "', '" + date + "', '" + t + "'" + values + ", '" + k + "')");
                         }
                     }
-                    toolStripProgressBar1.PerformStep();
+                    ui_call(() => toolStripProgressBar1.PerformStep());
                 }
             }
             for (int r = 0; r < min.GetLength(0); r++)
             {
                 if (min[r, 0] != 0) { ins_record("dbIns_min", place, min, r); }
-                toolStripProgressBar1.PerformStep();
+                ui_call(() => toolStripProgressBar1.PerformStep());
             }
             Info_analys(place);//анализ новых интервалов: dbAn_par, dbAn_kn
+        }
+
+        // элементы окна меняются только в потоке окна (вызов из фонового потока импорта)
+        private void ui_call(MethodInvoker action)
+        {
+            BeginInvoke(action);
         }
 
         // дата записи в виде 'yyyy-MM-dd HH:mm:ss'

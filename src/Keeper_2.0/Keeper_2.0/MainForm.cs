@@ -238,7 +238,7 @@ namespace Keeper_2._0
             if ((DialogResult)res == DialogResult.OK)
             {
                 // создаем курсор ожидания
-                this.Cursor = Cursors.WaitCursor;
+                ui_call(() => this.Cursor = Cursors.WaitCursor);
                 //выбираем один файл
                 string selectedFileName = oDialog.FileName;
 
@@ -265,17 +265,17 @@ namespace Keeper_2._0
                             DialogResult dialogResult_1 = MessageBox.Show("No match in file name!", "Warning!", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
                             if (dialogResult_1 == DialogResult.OK)//если он подтверждает - обнуляем прогрессбары и вызываем процедуру чтения данных
                             {
-                                toolStripProgressBar1.Value = toolStripProgressBar1.Minimum;
-                                toolStripProgressBar2.Value = toolStripProgressBar2.Minimum;
-                                toolStripProgressBar3.Value = toolStripProgressBar3.Minimum;
+                                ui_call(() => toolStripProgressBar1.Value = toolStripProgressBar1.Minimum);
+                                ui_call(() => toolStripProgressBar2.Value = toolStripProgressBar2.Minimum);
+                                ui_call(() => toolStripProgressBar3.Value = toolStripProgressBar3.Minimum);
                                 read_data(selectedFileName, type, Convert.ToInt32(tempstr[3], 10));
                             }
                         }
                         else//если все совпадает - чистим прогрессбары и вызываем процедуру чтения данных
                         {
-                            toolStripProgressBar1.Value = toolStripProgressBar1.Minimum;
-                            toolStripProgressBar2.Value = toolStripProgressBar2.Minimum;
-                            toolStripProgressBar3.Value = toolStripProgressBar3.Minimum;
+                            ui_call(() => toolStripProgressBar1.Value = toolStripProgressBar1.Minimum);
+                            ui_call(() => toolStripProgressBar2.Value = toolStripProgressBar2.Minimum);
+                            ui_call(() => toolStripProgressBar3.Value = toolStripProgressBar3.Minimum);
                             read_data(selectedFileName, type, Convert.ToInt32(fileName, 10));
                         }
                     }
@@ -284,7 +284,7 @@ namespace Keeper_2._0
                 {
                     MessageBox.Show("Wrong File!", "Error!");
                 }
-                this.Cursor = Cursors.Default;
+                ui_call(() => this.Cursor = Cursors.Default);
             }
         }
         private void read_data(string filepath, int type, int nom)// функция чтения данных с файлов
