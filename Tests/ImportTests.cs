@@ -20,8 +20,8 @@ namespace Keeper.Tests
             Assert.Equal(1, Count("dbIns_yst"));
             Assert.Equal(2, Count("dbIns_min"));
             Assert.Equal(3000, Count("[dbIns_pp-osc] WHERE type = 1"));
-            Assert.Equal(50, Count("[dbIns_pp-osc] WHERE type = 0"));
-            Assert.Equal(100, Count("[dbIns_pp-osc] WHERE type = 2"));
+            Assert.Equal(60, Count("[dbIns_pp-osc] WHERE type = 0"));
+            Assert.Equal(120, Count("[dbIns_pp-osc] WHERE type = 2"));
             Assert.Equal(4, Count("dbAn_par"));
             Assert.Equal(160, Count("dbAn_kn"));
 
@@ -64,7 +64,7 @@ namespace Keeper.Tests
             Assert.Equal(new double[] { 2024, 1, 15, 10, 0, 0, 4, 10, 10, 20, 5, 90, 110, 3, 1, 50, -10, 7 },
                 Enumerable.Range(0, 18).Select(c => osn[1, c]));
             double[,] imp = Get<double[,]>("imp");
-            Assert.Equal(2, imp.GetLength(0));//запись и пустая строка после нее
+            Assert.Equal(3, imp.GetLength(0));//две записи и пустая строка после них
             Assert.Equal(300, imp[0, 7]);
             Assert.Equal(new double[] { 49, 98, 147 }, Enumerable.Range(8 + 49 * 6, 3).Select(c => imp[0, c]));
             Assert.Equal(0.001, Convert.ToDouble(Select("SELECT a2 FROM dbIns_sost WHERE type = 6").Rows[0][0]), 6);

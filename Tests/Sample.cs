@@ -32,6 +32,8 @@ namespace Keeper.Tests
             f.Add(ImFile.Prov, T0.AddMinutes(15), 1, Samples(3000, k => new double[] { 220, 150 + 0.01 * k, 220, 1, 2, 3 }));
             f.Add(ImFile.Imp, T0.AddMinutes(16), 1, Samples(50, k => new double[] { k, 2 * k, 3 * k, 0, 0, 0 }));
             f.Add(ImFile.Osc, T0.AddMinutes(17), 1, Samples(100, k => new double[] { 300 - k, 200 - k, 100 - k, 4, 5, 6 }));
+            f.Add(ImFile.Imp, T0.AddMinutes(18), 1, Samples(10, k => new double[] { -k, 0, 0, 0, 0, 0 }));
+            f.Add(ImFile.Osc, T0.AddMinutes(19), 1, Samples(20, k => new double[] { 7, 8, 9, 1, 2, 3 }));
 
             DateTime t2 = new DateTime(2024, 1, 16);
             Event(f, t2, 2);

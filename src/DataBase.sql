@@ -10,9 +10,9 @@ CREATE TABLE dbIns_sost (
   ins_nom int,
   date_time datetime,
   type int,
-  a1 float,
-  a2 float,
-  a3 float
+  a1 real,
+  a2 real,
+  a3 real
 );
 
 CREATE TABLE dbIns_yst (

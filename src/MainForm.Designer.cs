@@ -219,7 +219,6 @@ namespace Keeper_2._0
             this.treeView1.Name = "treeView1";
             this.treeView1.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterSelect);
             this.Menu_param_node.Name = "Menu_param_node";
-            this.Menu_param_node.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.Menu_param_node_itemsClick);
             // 
             // splitContainer2..4: label + список слева, график справа
             // 

@@ -59,6 +59,15 @@ namespace Keeper_2._0
             BeginInvoke(action);
         }
 
+        // показ архива: списки заполняются разом (ListView в Mono перестраивается после каждой добавленной строки)
+        private void show_lists(int selectednode)
+        {
+            ListView[] lists = { listView1, listView2, listView3 };
+            foreach (ListView list in lists) { list.BeginUpdate(); }
+            try { TreeView_open_show(selectednode); }
+            finally { foreach (ListView list in lists) { list.EndUpdate(); } }
+        }
+
         // дата записи в виде 'yyyy-MM-dd HH:mm:ss'
         private string rec_date(double[,] mas, int r)
         {

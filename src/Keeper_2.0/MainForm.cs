@@ -854,7 +854,8 @@ namespace Keeper_2._0
                             listView1.Columns[1].Text = "U AB, В";
                             listView1.Columns[2].Text = "U BC, В";
                             listView1.Columns[3].Text = "U CA, В";
-                            listView1.Columns[4].Dispose();
+                            if (work_type == 2)
+                                listView1.Columns[4].Dispose();
                             Zedgraf_U(data_anpar, i_in_table, tnd[selectednode].GetNodeCount(true), 2);
                         }
                     }
@@ -889,7 +890,8 @@ namespace Keeper_2._0
                             listView1.Columns[1].Text = "U AB, В";
                             listView1.Columns[2].Text = "U BC, В";
                             listView1.Columns[3].Text = "U CA, В";
-                            listView1.Columns[4].Dispose();
+                            if (work_type == 2)
+                                listView1.Columns[4].Dispose();
                             Zedgraf_U(data_anpar, i_in_table, 1, 2);
                         }
                     }
@@ -2621,7 +2623,7 @@ namespace Keeper_2._0
 
                     foreach (DataRow n in data_imp.Rows)
                     {
-                        if (n[1].ToString() != ts && Convert.ToInt32(n[9]) != 0 && !fltrue)
+                        if ((n[1].ToString() != ts || Convert.ToInt32(n[9]) != 0) && !fltrue)
                             i_in_table++;
                         else
                             fltrue = true;
@@ -2723,7 +2725,7 @@ namespace Keeper_2._0
 
                     foreach (DataRow n in data_osc.Rows)
                     {
-                        if (Convert.ToDateTime(n[1]) != ts && Convert.ToInt32(n[9]) != 0 && !fltrue)
+                        if ((Convert.ToDateTime(n[1]) != ts || Convert.ToInt32(n[9]) != 0) && !fltrue)
                             i_in_table++;
                         else
                             fltrue = true;
@@ -2771,7 +2773,7 @@ namespace Keeper_2._0
                 toolStripComboBox3.Enabled = false;
                 if (tnd.Contains(treeView1.SelectedNode))
                 {
-                    splitContainer3.Visible = false;
+                    splitContainer3.Visible = true;
                     label1.Text = "Кратковременный фликер, Pst";
                     listView1.Columns.Add("Дата/время", 120, HorizontalAlignment.Center);
                     listView1.Columns.Add("Фаза A, %", 70, HorizontalAlignment.Center);
@@ -2805,7 +2807,7 @@ namespace Keeper_2._0
                                     itm.SubItems.Add(string.Format("{0:0.00}", n[3].ToString()));
                                     itm.SubItems.Add(string.Format("{0:0.00}", n[4].ToString()));
                                     itm.SubItems.Add(string.Format("{0:0.00}", n[5].ToString()));
-                                    listView1.Items.Add(itm);
+                                    listView2.Items.Add(itm);
                                 }
                             }
                         }

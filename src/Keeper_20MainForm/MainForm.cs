@@ -185,7 +185,7 @@ namespace Keeper_2._0
                 listView3.Clear();
                 toolStripComboBox3.Items.Clear();
 
-                TreeView_open_show(treeView1.SelectedNode.Index);
+                show_lists(treeView1.SelectedNode.Index);
                 Cursor = Cursors.Default;
             }
         }
@@ -201,7 +201,7 @@ namespace Keeper_2._0
                 listView2.Clear();
                 listView3.Clear();
 
-                TreeView_open_show(treeView1.SelectedNode.Index);
+                show_lists(treeView1.SelectedNode.Index);
                 Cursor = Cursors.Default;
             }
         }
@@ -235,7 +235,7 @@ namespace Keeper_2._0
                 listView2.Clear();
                 listView3.Clear();
                 Cursor = Cursors.WaitCursor;
-                TreeView_open_show(treeView1.SelectedNode.Index);
+                show_lists(treeView1.SelectedNode.Index);
                 Cursor = Cursors.Default;
             }
         }

@@ -71,7 +71,7 @@ namespace Keeper_2._0
 
             for (int i1 = 0; i1 < j; i1++)
             {
-                tnd[i1] = new TreeNode(fdfd[0, i1] + " - " + fdfd[1, i1]);
+                tnd[i1] = new TreeNode((fdfd[0, i1] + " - " + fdfd[1, i1]).TrimEnd());//без конца измерения: "начало -"
                 treeView1.Nodes.Add(tnd[i1]);
 
 

@@ -59,6 +59,7 @@ namespace Keeper_2._0
                      
             ToolStripMenuItem item1 = new ToolStripMenuItem();
             item1.Text = "Параметры измерения";
+            item1.Click += Menu_param_node_itemsClick;
             Menu_param_node.Items.Add(item1);
         }
         #region Функции
