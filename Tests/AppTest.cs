@@ -113,28 +113,33 @@ namespace Keeper.Tests
             foreach (Control x in c.Controls) { yield return x; foreach (Control y in All(x)) yield return y; }
         }
 
+        /// <summary>диалог файла Mono: путь в поле имени файла и кнопка button ("Open", "Save")</summary>
+        protected static Action<Form> FileDialog(string file, string button)
+        {
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));//папка, с которой начинает диалог Mono
+            return f =>
+            {
+                All(f).OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = file;
+                All(f).OfType<Button>().Single(b => b.Text == button).PerformClick();
+            };
+        }
+
         /// <summary>«Все новые» с выбором файла в диалоге, затем ответы на сообщения; ждет конца фоновой работы</summary>
         protected System.Collections.Generic.List<string> Import(string file, params Action<Form>[] after)
         {
-            Action<Form> open = f =>
-            {
-                All(f).OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = file;
-                All(f).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-            };
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));//папка, с которой начинает диалог Mono
-            var boxes = OnDialogs(new[] { open }.Concat(after).ToArray());
+            var boxes = OnDialogs(new[] { FileDialog(file, "Open") }.Concat(after).ToArray());
             Menu("Все новые");
             var worker = Get<System.ComponentModel.BackgroundWorker>("backgroundWorker1");
             while (worker.IsBusy || !Get<MenuStrip>("menuStrip1").Enabled) Application.DoEvents();
             return boxes;
         }
 
-        /// <summary>прибор КЭ.02 № 5 с импортированным файлом Sample</summary>
-        protected void Imported()
+        /// <summary>прибор КЭ.02 № 5 с импортированным файлом Sample (схема shema)</summary>
+        protected void Imported(int shema = 1)
         {
             Start();
             AddDevice(0, 5, Answer(DialogResult.OK));
-            Sample.File().Save(Path.Combine(dir, "5.IM2"));
+            Sample.File(shema).Save(Path.Combine(dir, "5.IM2"));
             Import(Path.Combine(dir, "5.IM2"));
         }
 
