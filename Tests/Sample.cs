@@ -13,13 +13,14 @@ namespace Keeper.Tests
         public static readonly DateTime T0 = new DateTime(2024, 1, 15, 10, 0, 0);
         public const double Ua = 220, Ia = 5, Unom = 220, KTT = 10, Harm3 = 0.05, Freq1 = 50.02, Freq2 = 49.98;
 
-        public static ImFile File()
+        /// <param name="ua">фазное напряжение 10-минутных записей, В (по умолчанию номинальное)</param>
+        public static ImFile File(double ua = Ua)
         {
             ImFile f = new ImFile();
             Event(f, T0, 2);
             f.Add(ImFile.Osn, T0, 4, 10, 20, 5, 90, 110, 3, 1, 50, -KTT, 7);//уставки: звезда, КТТ 10
-            Interval(f, T0.AddMinutes(10), Freq1);
-            Interval(f, T0.AddMinutes(20), Freq2);
+            Interval(f, T0.AddMinutes(10), Freq1, ua);
+            Interval(f, T0.AddMinutes(20), Freq2, ua);
             f.Add(ImFile.Osn, T0.AddMinutes(10), 3, 0, 0.5, 0.6, 0.7);//Pst
             f.Add(ImFile.Osn, T0.AddMinutes(20), 3, 1, 0.8, 0.9, 1.25);//Plt
             f.Add(ImFile.Osn, T0.AddMinutes(15), 3, 8, 10070, 0.5, 0);//провал фазы B до 70 %
@@ -35,8 +36,8 @@ namespace Keeper.Tests
 
             DateTime t2 = new DateTime(2024, 1, 16);
             Event(f, t2, 2);
-            Interval(f, t2.AddHours(12), Freq1);
-            Interval(f, t2.AddHours(36), Freq2);
+            Interval(f, t2.AddHours(12), Freq1, ua);
+            Interval(f, t2.AddHours(36), Freq2, ua);
             Event(f, t2.AddDays(2), 3);
             return f;
         }
@@ -52,13 +53,13 @@ namespace Keeper.Tests
         }
 
         /// <summary>10-минутная запись (60 значений частоты, фазы A, B, C по 13, DuN, DiN, Shema, Unom, KTT) и 40 гармоник</summary>
-        static void Interval(ImFile f, DateTime t, double freq)
+        static void Interval(ImFile f, DateTime t, double freq, double ua)
         {
-            double[] phase = { 5, -3, 1.5, -1, 0, 0, 2, 1, 6, 4, 5, Ua * Ua * (1 + Harm3 * Harm3), Ia * Ia };
+            double[] phase = { 5, -3, 1.5, -1, 0, 0, 2, 1, 6, 4, 5, ua * ua * (1 + Harm3 * Harm3), Ia * Ia };
             double[] rec = Enumerable.Repeat(freq, 60).Concat(phase).Concat(phase).Concat(phase)
                 .Concat(new double[] { 0, 0, 1, Unom, KTT }).ToArray();
             f.Add(ImFile.Osn, t, 1, rec);
-            double u = Ua * Math.Sqrt(2), i = Ia * Math.Sqrt(2);
+            double u = ua * Math.Sqrt(2), i = Ia * Math.Sqrt(2);
             for (int h = 1; h <= 40; h++)
             {
                 double[] v = new double[17];
