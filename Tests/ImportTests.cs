@@ -16,7 +16,7 @@ namespace Keeper.Tests
             Imported();
             Assert.Equal(4, Count("dbIns_10m"));
             Assert.Equal(160, Count("dbIns_fur"));
-            Assert.Equal(10, Count("dbIns_sost"));
+            Assert.Equal(12, Count("dbIns_sost"));
             Assert.Equal(1, Count("dbIns_yst"));
             Assert.Equal(2, Count("dbIns_min"));
             Assert.Equal(3000, Count("[dbIns_pp-osc] WHERE type = 1"));
@@ -52,7 +52,7 @@ namespace Keeper.Tests
             Assert.Equal("Warning!", Import(Path.Combine(dir, "6.IM2"), Answer(DialogResult.Cancel))[1]);
             Assert.Equal(0, Count("dbIns_sost"));
             Import(Path.Combine(dir, "6.IM2"), Answer(DialogResult.OK));
-            Assert.Equal(10, Count("dbIns_sost"));
+            Assert.Equal(12, Count("dbIns_sost"));
         }
 
         [Fact]

@@ -15,7 +15,8 @@ namespace Keeper.Tests
 
         /// <param name="shema">1 — звезда, 2 — треугольник (в 10-минутных записях)</param>
         /// <param name="ua">фазное напряжение 10-минутных записей, В (по умолчанию номинальное)</param>
-        public static ImFile File(int shema = 1, double ua = Ua)
+        /// <param name="stop">второй архив закрыт событием окончания</param>
+        public static ImFile File(int shema = 1, double ua = Ua, bool stop = true)
         {
             ImFile f = new ImFile();
             Event(f, T0, 2);
@@ -24,6 +25,8 @@ namespace Keeper.Tests
             Interval(f, T0.AddMinutes(20), Freq2, shema, ua);
             f.Add(ImFile.Osn, T0.AddMinutes(10), 3, 0, 0.5, 0.6, 0.7);//Pst
             f.Add(ImFile.Osn, T0.AddMinutes(20), 3, 1, 0.8, 0.9, 1.25);//Plt
+            f.Add(ImFile.Osn, T0.AddMinutes(20), 3, 0, 0.55, 0.65, 0.75);
+            f.Add(ImFile.Osn, T0.AddMinutes(29), 3, 1, 0.85, 0.95, 1.3);
             f.Add(ImFile.Osn, T0.AddMinutes(15), 3, 8, 10070, 0.5, 0);//провал фазы B до 70 %
             f.Add(ImFile.Osn, T0.AddMinutes(16), 3, 6, 150, 0.001, 0);//импульс
             Event(f, T0.AddMinutes(25), 4);
@@ -41,7 +44,7 @@ namespace Keeper.Tests
             Event(f, t2, 2);
             Interval(f, t2.AddHours(12), Freq1, shema, ua);
             Interval(f, t2.AddHours(36), Freq2, shema, ua);
-            Event(f, t2.AddDays(2), 3);
+            if (stop) Event(f, t2.AddDays(2), 3);
             return f;
         }
 

@@ -91,6 +91,18 @@ namespace Keeper.Tests
         }
 
         [Fact]
+        public void An_archive_without_a_stop_event_shows_its_records()
+        {
+            Start();
+            AddDevice(0, 5, Answer(DialogResult.OK));
+            Sample.File(stop: false).Save(Path.Combine(dir, "5.IM2"));
+            Import(Path.Combine(dir, "5.IM2"));
+            Assert.Equal("16.01.2024 0:00:00 -", Archive(1).Text);
+            Show(0, Archive(1));
+            Assert.Equal(new[] { 2, 2 }, new[] { Archive(1).Nodes.Count, List(1).Items.Count });
+        }
+
+        [Fact]
         public void Minute_data_show_voltages_currents_and_powers()
         {
             Imported();
@@ -145,7 +157,7 @@ namespace Keeper.Tests
             Imported();
             Show(5, null);
             Assert.Equal(new[] { "0,5", "0,7" }, new[] { 1, 3 }.Select(c => Cell(1, 0, c)));
-            Assert.Equal(1, List(1).Items.Count);
+            Assert.Equal(new[] { 2, 2 }, new[] { List(1).Items.Count, List(2).Items.Count });
             Assert.Equal("1,25", Cell(2, 0, 3));
             Assert.Equal(new[] { 1, 2 }, Drawn());
         }

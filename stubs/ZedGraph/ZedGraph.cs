@@ -215,7 +215,7 @@ namespace ZedGraph
                     if (!Scale.FormatAuto) return v.ToString(Scale.Format);
                     int dec = 0;
                     double s = Math.Abs(step);
-                    while (dec < 10 && s > 0 && Math.Abs(s - Math.Round(s)) > 1e-6 * Math.Max(1, s)) { s *= 10; dec++; }
+                    while (dec < 10 && s > 0 && Math.Abs(s - Math.Round(s)) > 1e-6 * s) { s *= 10; dec++; }
                     return v.ToString("F" + dec);
             }
         }
