@@ -47,14 +47,14 @@ namespace Keeper.Tests
         [Fact]
         public void Deleting_removes_the_device_only_after_confirmation()
         {
-            Start();
-            AddDevice(3, 9, Answer(DialogResult.OK));
+            Imported();
             OnDialogs(Answer(DialogResult.No));
             Menu("Удалить прибор");
-            Assert.Equal(new[] { "TELVIVAN-КЭ.5 № 9" }, Devices());
+            Assert.Equal(new[] { "TELVIVAN-КЭ.2 № 5" }, Devices());
             OnDialogs(Answer(DialogResult.Yes));
             Menu("Удалить прибор");
             Assert.Empty(Devices());
+            Get<ToolStrip>("toolStrip1").Items["toolStripButton5"].PerformClick();//▶ без прибора ничего не делает
         }
 
         [Fact]

@@ -56,6 +56,18 @@ namespace Keeper.Tests
         }
 
         [Fact]
+        public void A_second_import_keeps_the_archive_records_and_the_views()
+        {
+            Imported();
+            Sample.File().Save(Path.Combine(dir, "5.IM3"));
+            Import(Path.Combine(dir, "5.IM3"), Answer(DialogResult.OK));
+            Get<ToolStrip>("toolStrip1").Items["toolStripButton5"].PerformClick();
+            TreeView tree = Get<TreeView>("treeView1");
+            Assert.Equal(2, tree.Nodes[0].Nodes.Count);
+            Assert.NotEmpty(Get<ListView>("listView1").Items);
+        }
+
+        [Fact]
         public void Records_decode_dates_dsp_floats_and_end_on_their_header()
         {
             Imported();

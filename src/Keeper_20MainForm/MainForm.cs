@@ -355,6 +355,7 @@ namespace Keeper_2._0
             menuStrip1.Enabled = true;            
             toolStrip1.Enabled = true;
             fl_arh_change = true;
+            tnd = null;
             TreeView_construction();
         }
          

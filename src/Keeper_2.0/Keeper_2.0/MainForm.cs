@@ -191,6 +191,7 @@ namespace Keeper_2._0
             }
             else//если приборов не осталось в бд - скрываем контролы
             {
+                tnd = null;
                 treeView1.Nodes.Clear();
                 splitContainer2.Visible = false;
                 splitContainer3.Visible = false;
