@@ -134,13 +134,13 @@ namespace Keeper.Tests
             return boxes;
         }
 
-        /// <summary>прибор КЭ.02 № 5 с импортированным файлом Sample (схема shema)</summary>
-        protected void Imported(int shema = 1)
+        /// <summary>прибор № 5 (type: 0 — КЭ.02 … 3 — КЭ.05) с импортированным файлом Sample (схема shema)</summary>
+        protected void Imported(int shema = 1, int type = 0)
         {
             Start();
-            AddDevice(0, 5, Answer(DialogResult.OK));
-            Sample.File(shema).Save(Path.Combine(dir, "5.IM2"));
-            Import(Path.Combine(dir, "5.IM2"));
+            AddDevice(type, 5, Answer(DialogResult.OK));
+            Sample.File(shema).Save(Path.Combine(dir, "5.IM" + (type + 2)));
+            Import(Path.Combine(dir, "5.IM" + (type + 2)));
         }
 
         protected DataTable Select(string sql)

@@ -96,7 +96,9 @@ namespace Keeper.Tests
         {
             Start();
             AddDevice(0, 5, Answer(DialogResult.OK));
-            Sample.File(ua: Sample.Unom * 1.06).Save(Path.Combine(dir, "5.IM2"));
+            ImFile f = Sample.File(ua: Sample.Unom * 1.06);
+            Sample.Interval(f, new DateTime(2024, 1, 17, 16, 0, 0), Sample.Freq2, 1, Sample.Unom);//последняя запись второго архива — номинальная
+            f.Save(Path.Combine(dir, "5.IM2"));
             Import(Path.Combine(dir, "5.IM2"));
             var cases = new[]
             {//норм., пред.: U1v, U1T1, Uav, UaT1, Uavv, UaT2, вывод
@@ -110,6 +112,32 @@ namespace Keeper.Tests
                 var p = Rows(Lines(text), "  ").Single();
                 Assert.Equal(c.Skip(2), new[] { p["U1v"], p["U1T1"], p["Uav"], p["UaT1"], p["Uavv"], p["UaT2"], Param(text, "dU_Result") });
             }
+            Assert.Equal("6", Rows(Lines(Protocol(1, false, "5", "10")), "  ").Single()["U1v"]);//наибольшее за все записи периода
+        }
+
+        [Fact]
+        public void Protocol_split_by_days_keeps_the_last_part_of_a_day()
+        {
+            Start();
+            AddDevice(0, 5, Answer(DialogResult.OK));
+            Sample.File(stop: false).Add(ImFile.Osn, new DateTime(2024, 1, 17, 18, 0, 0), 3, 3, 0, 0, 0).Save(Path.Combine(dir, "5.IM2"));
+            Import(Path.Combine(dir, "5.IM2"));
+            var periods = Rows(Lines(Protocol(1, true, "5", "10")), "  ");
+            Assert.Equal(new[] { "17.01.2024 0:00:00", "17.01.2024 18:00:00" }, periods.Select(p => p["DateEnd"]));
+            Assert.Equal("5", periods[1]["KUav"]);//запись 17.01 12:00
+        }
+
+        [Fact]
+        public void A_harmonic_above_its_maximum_in_one_interval_of_fourteen_does_not_conform()
+        {
+            Start();
+            AddDevice(0, 5, Answer(DialogResult.OK));
+            ImFile f = Sample.File();
+            for (int h = 1; h <= 12; h++)//3-я гармоника 8 % > 7,5 % в 1 из 14 интервалов второго архива (7 % времени)
+                Sample.Interval(f, new DateTime(2024, 1, 16, 12, 0, 0).AddHours(h), Sample.Freq1, 1, Sample.Ua, h == 1 ? 0.08 : Sample.Harm3);
+            f.Save(Path.Combine(dir, "5.IM2"));
+            Import(Path.Combine(dir, "5.IM2"));
+            Assert.Equal("Не соответствует", Param(Protocol(1, false, "5", "10"), "kUn_Result"));
         }
     }
 }

@@ -58,10 +58,11 @@ namespace Keeper.Tests
             return Enumerable.Range(0, n).SelectMany(sample).ToArray();
         }
 
-        /// <summary>10-минутная запись (60 значений частоты, фазы A, B, C по 13, DuN, DiN, Shema, Unom, KTT) и 40 гармоник</summary>
-        static void Interval(ImFile f, DateTime t, double freq, int shema, double ua)
+        /// <summary>10-минутная запись (60 значений частоты, фазы A, B, C по 13, DuN, DiN, Shema, Unom, KTT) и 40 гармоник;
+        /// h3 — 3-я гармоника напряжения (тока — вдвое больше)</summary>
+        public static void Interval(ImFile f, DateTime t, double freq, int shema, double ua, double h3 = Harm3)
         {
-            double[] phase = { 5, -3, 1.5, -1, 0, 0, 2, 1, 6, 4, 5, ua * ua * (1 + Harm3 * Harm3), Ia * Ia };
+            double[] phase = { 5, -3, 1.5, -1, 0, 0, 2, 1, 6, 4, 5, ua * ua * (1 + h3 * h3), Ia * Ia };
             double[] rec = Enumerable.Repeat(freq, 60).Concat(phase).Concat(phase).Concat(phase)
                 .Concat(new double[] { 0, 0, shema, Unom, KTT }).ToArray();
             f.Add(ImFile.Osn, t, 1, rec);
@@ -78,7 +79,7 @@ namespace Keeper.Tests
                         v[1 + 2 * p] = u * Math.Sin(fu); v[2 + 2 * p] = u * Math.Cos(fu);
                         v[9 + 2 * p] = i * Math.Sin(fi); v[10 + 2 * p] = i * Math.Cos(fi);
                     }
-                    if (h == 3) { v[2 + 2 * p] = u * Harm3; v[10 + 2 * p] = i * 2 * Harm3; }
+                    if (h == 3) { v[2 + 2 * p] = u * h3; v[10 + 2 * p] = i * 2 * h3; }
                 }
                 f.Add(ImFile.Osn, t, 2, v);
             }

@@ -80,6 +80,56 @@ namespace Keeper.Tests
             Assert.Equal("220,00", Cell(1, 0, 1));
         }
 
+        GraphPane Pane(int k)
+        {
+            return Get<ZedGraphControl>("zedGraphControl" + k).GraphPane;
+        }
+
+        [Fact]
+        public void Neutral_curves_of_KE02_lie_with_the_phases_and_a_record_draws_its_own_chart()
+        {
+            Imported();
+            ToolStripComboBox parameters = Get<ToolStripComboBox>("toolStripComboBox3");
+            Show(0, null);
+            foreach (var p in new[] { Tuple.Create(4, "Un, B"), Tuple.Create(7, "Фаза N"), Tuple.Create(16, "Фаза N"), Tuple.Create(17, "Фаза N") })
+            {
+                parameters.SelectedIndex = p.Item1;
+                Assert.Equal(AxisType.Date, Pane(1).XAxis.Type);
+                Assert.Equal(2, Pane(1).CurveList.Single(c => c.Label.Text == p.Item2).Points.Count);
+            }
+            Show(0, Archive(0).Nodes[1]);
+            parameters.SelectedIndex = 8;//мощности одной записи — одна точка
+            Assert.Equal(1, Pane(1).CurveList[0].Points.Count);
+            parameters.SelectedIndex = 18;
+            Assert.Equal("Ku n-й гарм составляющей", Pane(1).Title.Text);
+            parameters.SelectedIndex = 19;
+            Assert.Equal("Ki n-й гарм составляющей", Pane(1).Title.Text);
+        }
+
+        [Fact]
+        public void Single_phase_current_distortion_of_KE03_draws_one_record()
+        {
+            Imported(0, 1);
+            Show(0, Archive(1).Nodes[1]);
+            Get<ToolStripComboBox>("toolStripComboBox3").SelectedIndex = 17;
+            Assert.Equal(1, Pane(1).CurveList[0].Points.Count);
+        }
+
+        [Fact]
+        public void Delta_scheme_of_KE03_shows_line_values_and_the_two_wattmeter_power()
+        {
+            Imported(2, 1);
+            ToolStripComboBox parameters = Get<ToolStripComboBox>("toolStripComboBox3");
+            Show(0, null);
+            parameters.SelectedIndex = 16;
+            Assert.Equal(new[] { "Дата/время", "Ku AB", "Ku BC", "Ku CA" }, List(1).Columns.Cast<ColumnHeader>().Select(c => c.Text));
+            parameters.SelectedIndex = 8;//P = Uab·Ia + Ucb·Ic: 2·(220·5·cos 30°)·КТТ = 19052,56 и 5,5 от 3-й гармоники
+            Assert.Equal("19058,06", Cell(1, 0, 1));
+            Show(0, Archive(0).Nodes[0]);
+            parameters.SelectedIndex = 18;
+            Assert.Equal(new[] { "№ гарм. сост.", "Knu AB", "Knu BC", "Knu CA" }, List(1).Columns.Cast<ColumnHeader>().Select(c => c.Text));
+        }
+
         [Fact]
         public void Ten_minute_data_of_KE05_show_its_seven_parameters()
         {
@@ -180,6 +230,28 @@ namespace Keeper.Tests
             Form izm = Application.OpenForms.Cast<Form>().Single(f => f.Name == "Izm_data");
             Assert.Equal(new[] { "Звезда", "10", "90 %", "110 %", "5 A", "3 раз(а)" },
                 new[] { "sh_lbl", "ktt_lbl", "prov_down_lbl", "prov_up_lbl", "osc_I_lbl", "imp_lbl" }.Select(n => Control<System.Windows.Forms.Label>(izm, n).Text));
+            izm.Close();
+        }
+
+        [Fact]
+        public void Measurement_settings_without_a_record_warn_and_a_later_record_is_shown()
+        {
+            Start();
+            AddDevice(0, 5, Answer(DialogResult.OK));
+            ImFile f = new ImFile().Add(ImFile.Osn, Sample.T0, 3, 2, 0, 0, 0);//начало, запись, окончание; уставок нет
+            Sample.Interval(f, Sample.T0.AddMinutes(10), Sample.Freq1, 1, Sample.Ua);
+            f.Add(ImFile.Osn, Sample.T0.AddMinutes(30), 3, 3, 0, 0, 0).Save(Path.Combine(dir, "5.IM2"));
+            Import(Path.Combine(dir, "5.IM2"));
+            Get<TreeView>("treeView1").SelectedNode = Archive(0);
+            var boxes = OnDialogs(Answer(DialogResult.OK));
+            Get<ContextMenuStrip>("Menu_param_node").Items[0].PerformClick();
+            Assert.Equal(new[] { "Внимание!" }, boxes);
+            new ImFile().Add(ImFile.Osn, Sample.T0.AddMinutes(5), 4, 10, 20, 5, 90, 110, 3, 2, 50, -Sample.KTT, 7).Save(Path.Combine(dir, "5.IM2"));
+            Import(Path.Combine(dir, "5.IM2"));
+            Get<TreeView>("treeView1").SelectedNode = Archive(0);
+            Get<ContextMenuStrip>("Menu_param_node").Items[0].PerformClick();
+            Form izm = Application.OpenForms.Cast<Form>().Single(x => x.Name == "Izm_data");
+            Assert.Equal("Треугольник", Control<System.Windows.Forms.Label>(izm, "sh_lbl").Text);
             izm.Close();
         }
     }

@@ -252,8 +252,8 @@ namespace Keeper_2._0
                     }
                     else
                     {
-                        PA = Math.Abs(KTT) * 1.0 / 2.0 * (Ua2 * Ia2 + Ua1 * Ia1 - (Uc2 * Ic2 + Uc1 * Ic1));
-                        QA = Math.Abs(KTT) * 1.0 / 2.0 * (Ua2 * Ia1 - Ua1 * Ia2 - (Uc2 * Ic1 - Uc1 * Ic2));
+                        PA = Math.Abs(KTT) * 1.0 / 2.0 * (Ua2 * Ia2 + Ua1 * Ia1 + (Uc2 * Ic2 + Uc1 * Ic1));
+                        QA = Math.Abs(KTT) * 1.0 / 2.0 * (Ua2 * Ia1 - Ua1 * Ia2 + (Uc2 * Ic1 - Uc1 * Ic2));
                         PB = 0;
                         PC = 0;
                         PN = 0;

@@ -66,7 +66,7 @@ namespace Keeper_2._0
             
 
             if (work_type == 2)
-            { LineItem myCurve4 = gp2.AddCurve("Фаза N", list4, Color.Blue, SymbolType.Circle); myCurve4.Line.Width = 2.0F; }
+            { LineItem myCurve4 = gp1.AddCurve("Фаза N", list4, Color.Blue, SymbolType.Circle); myCurve4.Line.Width = 2.0F; }
             myCurve.Line.Width = 2.0F; myCurve2.Line.Width = 2.0F; myCurve3.Line.Width = 2.0F; gp1.XAxis.Type =
             AxisType.Date; gp1.XAxis.Scale.Min = new XDate(Convert.ToDateTime(dt.Rows[startrow][1])); gp1.XAxis.Scale.Max = new XDate(Convert.ToDateTime(dt.Rows[startrow + len - 1][1])); gp1.YAxis.Title.Text = "Cos(φ)"; gp1.Title.Text = "Cos(φ)"; gp1.XAxis.MajorGrid.IsVisible = true; gp1.XAxis.MajorGrid.DashOn = 10; gp1.XAxis.MajorGrid.DashOff = 5; gp1.XAxis.MajorGrid.Color = Color.Green; gp1.YAxis.MajorGrid.Color = Color.Green; gp1.YAxis.MajorGrid.IsVisible = true; gp1.YAxis.MajorGrid.DashOn = 10; gp1.YAxis.MajorGrid.DashOff = 5; gp1.YAxis.MajorGrid.PenWidth = 1.0F;
             gp1.XAxis.MajorGrid.PenWidth = 1.0F; zedGraphControl1.AxisChange();

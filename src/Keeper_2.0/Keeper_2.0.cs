@@ -119,10 +119,13 @@ namespace Keeper_2._0
                 //Если строка между датами
                 if ((Convert.ToDateTime(data_10m.Rows[i][1]) >= dt_st) && (Convert.ToDateTime(data_10m.Rows[i][1]) < dt_end))
                 {
-                    U1_min = Convert.ToDouble(data_10m.Rows[i]["Unom"]);
-                    U1_min_out = Convert.ToDouble(data_10m.Rows[i]["Unom"]);
-                    U1_max = U1_min;
-                    U1_max_out = U1_min;
+                    if (za == 0)
+                    {
+                        U1_min = Convert.ToDouble(data_10m.Rows[i]["Unom"]);
+                        U1_min_out = Convert.ToDouble(data_10m.Rows[i]["Unom"]);
+                        U1_max = U1_min;
+                        U1_max_out = U1_min;
+                    }
                     Unom = Convert.ToDouble(data_10m.Rows[i]["Unom"]);
 
                     double UA = Convert.ToDouble(data_anpar.Rows[i]["UA"]) - Unom;
@@ -631,7 +634,7 @@ namespace Keeper_2._0
             bool flag_err_hrm = true;
             for (int i = 1; i < 40; i++)
             {
-                if ((hrm_np[3, i] > GARM_dop[line_num,i-1]) || (hrm_np[4, i] > (GARM_dop[line_num, i - 1])*1.5) || (hrm_np[7, i] > GARM_dop[line_num, i - 1]) || (hrm_np[8, i] > GARM_dop[line_num, i - 1] * 1.5) || (hrm_np[11, i] > GARM_dop[line_num, i - 1]) || (hrm_np[12, i] > GARM_dop[line_num, i - 1] * 1.5))
+                if ((hrm_np[3, i] > 5) || (hrm_np[4, i] > 0) || (hrm_np[7, i] > 5) || (hrm_np[8, i] > 0) || (hrm_np[11, i] > 5) || (hrm_np[12, i] > 0))
                 {
                     flag_err_hrm = false;
                     break;

@@ -160,7 +160,7 @@ namespace Keeper_2._0
             LineItem myCurve3 = myPane1.AddCurve("Uc, B", list3, Color.Red, SymbolType.Diamond);
             if (work_type == 2)
             {
-                LineItem myCurve4 = myPane2.AddCurve("Un, B", list4, Color.Blue, SymbolType.Diamond);
+                LineItem myCurve4 = myPane1.AddCurve("Un, B", list4, Color.Blue, SymbolType.Diamond);
                 myCurve4.Line.Width = 2.0F;
             }
             if (sh == 2)

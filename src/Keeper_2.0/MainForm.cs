@@ -1089,18 +1089,18 @@ namespace Keeper_2._0
                         {
                             splitContainer3.Visible = false;
                             splitContainer4.Visible = false;
-                            Zedgraf_P(data_anpar, i_in_table, tnd[selectednode].GetNodeCount(true));
+                            Zedgraf_P(data_anpar, i_in_table, 1);
                         }
                         if (Convert.ToDouble(data_10m.Rows[i_in_table][103]) > 1.5 && Convert.ToDouble(data_10m.Rows[i_in_table][103]) < 2.5)
                         {
                             label1.Text = "Мощность суммарная";
                             splitContainer3.Visible = false;
                             splitContainer4.Visible = false;
-                            Zedgraf_P(data_anpar, i_in_table, tnd[selectednode].GetNodeCount(true));
+                            Zedgraf_P(data_anpar, i_in_table, 1);
                         }
                         if (Convert.ToDouble(data_10m.Rows[i_in_table][103]) > 0.5 && Convert.ToDouble(data_10m.Rows[i_in_table][103]) < 1.5)
                         {
-                            Zedgraf_P(data_anpar, i_in_table, tnd[selectednode].GetNodeCount(true));
+                            Zedgraf_P(data_anpar, i_in_table, 1);
                         }
                     }
                 }
@@ -1636,7 +1636,8 @@ namespace Keeper_2._0
                             listView1.Columns[1].Text = "Ku AB";
                             listView1.Columns[2].Text = "Ku BC";
                             listView1.Columns[3].Text = "Ku CA";
-                            listView1.Columns[4].Dispose();
+                            if (work_type == 2)
+                                listView1.Columns[4].Dispose();
                         }
                     }
                     else
@@ -1661,7 +1662,8 @@ namespace Keeper_2._0
                             Zedgraf_Ku(data_anpar, i_in_table, 1, 0);
                             listView1.Columns[2].Dispose();
                             listView1.Columns[2].Dispose();
-                            listView1.Columns[2].Dispose();
+                            if (work_type == 2)
+                                listView1.Columns[2].Dispose();
                         }
                         else Zedgraf_Ku(data_anpar, i_in_table, 1, 1);
                         if (Convert.ToDouble(data_10m.Rows[i_in_table][103]) > 1.5 && Convert.ToDouble(data_10m.Rows[i_in_table][103]) < 2.5)
@@ -1669,7 +1671,8 @@ namespace Keeper_2._0
                             listView1.Columns[1].Text = "Ku AB";
                             listView1.Columns[2].Text = "Ku BC";
                             listView1.Columns[3].Text = "Ku CA";
-                            listView1.Columns[4].Dispose();
+                            if (work_type == 2)
+                                listView1.Columns[4].Dispose();
                         }
                     }
                 }
@@ -1714,7 +1717,8 @@ namespace Keeper_2._0
                                 Zedgraf_Ki(data_anpar, i_in_table, tnd[selectednode].GetNodeCount(true), 0);
                                 listView1.Columns[2].Dispose();
                                 listView1.Columns[2].Dispose();
-                                listView1.Columns[2].Dispose();
+                                if (work_type == 2)
+                                    listView1.Columns[2].Dispose();
                             }
                             else Zedgraf_Ki(data_anpar, i_in_table, tnd[selectednode].GetNodeCount(true), 1);
                             if (Convert.ToDouble(data_10m.Rows[i_in_table][103]) > 1.5 && Convert.ToDouble(data_10m.Rows[i_in_table][103]) < 2.5)
@@ -1722,7 +1726,8 @@ namespace Keeper_2._0
                                 listView1.Columns[1].Text = "Ki AB";
                                 listView1.Columns[2].Text = "Ki BC";
                                 listView1.Columns[3].Text = "Ki CA";
-                                listView1.Columns[4].Dispose();
+                                if (work_type == 2)
+                                    listView1.Columns[4].Dispose();
                             }
                         }
                         else
@@ -1744,10 +1749,11 @@ namespace Keeper_2._0
                             listView1.Items.Add(itm);
                             if (Convert.ToDouble(data_10m.Rows[i_in_table][103]) < 0.5)
                             {
-                                Zedgraf_Ki(data_anpar, i_in_table, tnd[selectednode].GetNodeCount(true), 0);
+                                Zedgraf_Ki(data_anpar, i_in_table, 1, 0);
                                 listView1.Columns[2].Dispose();
                                 listView1.Columns[2].Dispose();
-                                listView1.Columns[2].Dispose();
+                                if (work_type == 2)
+                                    listView1.Columns[2].Dispose();
                             }
                             else Zedgraf_Ki(data_anpar, i_in_table, 1, 1);
                             if (Convert.ToDouble(data_10m.Rows[i_in_table][103]) > 1.5 && Convert.ToDouble(data_10m.Rows[i_in_table][103]) < 2.5)
@@ -1755,7 +1761,8 @@ namespace Keeper_2._0
                                 listView1.Columns[1].Text = "Ki AB";
                                 listView1.Columns[2].Text = "Ki BC";
                                 listView1.Columns[3].Text = "Ki CA";
-                                listView1.Columns[4].Dispose();
+                                if (work_type == 2)
+                                    listView1.Columns[4].Dispose();
                             }
                         }
                     }
@@ -1881,7 +1888,8 @@ namespace Keeper_2._0
                             listView1.Columns[1].Text = "Knu AB";
                             listView1.Columns[2].Text = "Knu BC";
                             listView1.Columns[3].Text = "Knu CA";
-                            listView1.Columns[4].Dispose();
+                            if (listView1.Columns.Count > 4)
+                                listView1.Columns[4].Dispose();
                         }
                         double[,] datafur = new double[8, 40];
                         for (int i = 0; i < 6; i++)
@@ -1903,7 +1911,7 @@ namespace Keeper_2._0
                                 itm.SubItems.Add(datafur[3, j].ToString("0.00"));
                             listView1.Items.Add(itm);
                         }
-                        Zedgraf_Kni(datafur, 2);
+                        Zedgraf_Knu(datafur, 2);
                     }
                 }
                 if (work_type == 2 || work_type == 3)
@@ -2036,7 +2044,7 @@ namespace Keeper_2._0
                                     itm.SubItems.Add(string.Format("{0:0.00}", datafur[3, j]));
                                 listView1.Items.Add(itm);
                             }
-                            Zedgraf_Knu(datafur, 2);
+                            Zedgraf_Kni(datafur, 2);
                         }
                     }
                 }

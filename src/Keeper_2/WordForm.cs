@@ -40,10 +40,13 @@ namespace Keeper_2._0
                 if ((Convert.ToDateTime(data_10m.Rows[i][1]) >= dt_st) &&
                     (Convert.ToDateTime(data_10m.Rows[i][1]) < dt_end))
                 {
-                    u1n = Convert.ToDouble(data_10m.Rows[i]["Unom"]);
-                    u1nn = Convert.ToDouble(data_10m.Rows[i]["Unom"]);
-                    u1v = u1n;
-                    u1vv = u1n;
+                    if (k == 0)
+                    {
+                        u1n = Convert.ToDouble(data_10m.Rows[i]["Unom"]);
+                        u1nn = Convert.ToDouble(data_10m.Rows[i]["Unom"]);
+                        u1v = u1n;
+                        u1vv = u1n;
+                    }
 
 
                     double KuA, KuB, KuС;

@@ -295,6 +295,11 @@ namespace Keeper_2._0
                 string SQLstring;
                 SQLstring = "SELECT * FROM dbIns_yst WHERE ins_nom = " + dbid + " ORDER BY date_time";
                 dt_sel(SQLstring, ref dt_14); //поиск по интервалу
+                if (dt_14.Rows.Count == 0)
+                {
+                    MessageBox.Show("Нет ни одной записи", "Внимание!");
+                    return;
+                }
                 int k = 0;
                 foreach (DataRow dr1 in dt_14.Rows)
                 {
@@ -304,7 +309,7 @@ namespace Keeper_2._0
                     }
                     else
                     {
-                        --k;
+                        if (k > 0) --k; //уставки записаны позже начала измерения: первая запись
                         break;
                     }
                 }
@@ -391,9 +396,10 @@ namespace Keeper_2._0
             {
                 DateTime temp_date = Convert.ToDateTime(wordForm.perizm.Split('-')[0]);
                 DateTime temp_date1 = temp_date.AddDays(1);
-                for (int i = 0; i < diff.Days; i++)
+                for (int i = 0; i < Math.Ceiling(diff.TotalDays); i++)
                 {
                     ReportDataClass temp =new ReportDataClass();
+                    if (temp_date1 > d1) temp_date1 = d1; //неполные последние сутки
                     temp_rasch_prot(temp_date, temp_date1, wordForm.nompr, (i + 1).ToString(), out temp);
                     temp_date = temp_date.AddDays(1);
                     temp_date1 = temp_date1.AddDays(1);

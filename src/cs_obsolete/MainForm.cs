@@ -87,7 +87,7 @@ namespace Keeper_2._0
             LineItem CurveU2 = GRP.AddCurve("Фаза B", listU2, Color.Green, SymbolType.None);
             LineItem CurveU3 = GRP.AddCurve("Фаза C", listU3, Color.Red, SymbolType.None);
             if (work_type == 2)
-            {LineItem CurveU4 = GRP2.AddCurve("Фаза N", listU4, Color.Blue, SymbolType.None);
+            {LineItem CurveU4 = GRP.AddCurve("Фаза N", listU4, Color.Blue, SymbolType.None);
              CurveU4.Line.Width = 2;}
             CurveU.Line.Width = 2;
             CurveU2.Line.Width = 2;
@@ -151,7 +151,7 @@ namespace Keeper_2._0
             LineItem CurveU3 = GRP.AddCurve("Фаза C", listU3, Color.Red, SymbolType.None);
             if (work_type == 2)
             {
-                LineItem CurveU4 = GRP2.AddCurve("Фаза N", listU4, Color.Blue, SymbolType.None);
+                LineItem CurveU4 = GRP.AddCurve("Фаза N", listU4, Color.Blue, SymbolType.None);
                 CurveU4.Line.Width = 2; 
             }
             CurveU.Line.Width = 2;
