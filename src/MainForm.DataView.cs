@@ -192,8 +192,8 @@ namespace Keeper_2._0
                 #region Отклонение частоты
                 if (toolStripComboBox3.SelectedIndex == 0)
                 {
-                    int[] ududu = new int[6];
-                    Array.Clear(ududu, 0, 6);
+                    int[] f_cnt = new int[6];
+                    Array.Clear(f_cnt, 0, 6);
 
                     int[] summ = new int[6];
                     Array.Clear(summ, 0, 6);
@@ -230,17 +230,17 @@ namespace Keeper_2._0
                                 {
                                     float f = (float)data_10m.Rows[i_in_table + j][p + 2];
                                     if (f < 49.6 && f > 45f)
-                                        ududu[0] += 1;
+                                        f_cnt[0] += 1;
                                     else if (f >= 49.6 && f < 49.8)
-                                        ududu[1] += 1;
+                                        f_cnt[1] += 1;
                                     else if (f >= 49.8 && f < 50f)
-                                        ududu[2] += 1;
+                                        f_cnt[2] += 1;
                                     else if (f >= 50f && f <= 50.2)
-                                        ududu[3] += 1;
+                                        f_cnt[3] += 1;
                                     else if (f > 50.2 && f < 50.4)
-                                        ududu[4] += 1;
+                                        f_cnt[4] += 1;
                                     else if (f > 50.4)
-                                        ududu[5] += 1;
+                                        f_cnt[5] += 1;
                                     else pok--;
                                     pok++;
                                 }
@@ -248,15 +248,15 @@ namespace Keeper_2._0
                                 ListViewItem itm = new ListViewItem(data_10m.Rows[i_in_table + j][1].ToString());
                                 for (int h = 0; h < 6; h++)
                                 {
-                                    summ[h] += ududu[h];
-                                    itm.SubItems.Add(string.Format("{0:0.0}", ududu[h] * 1d / pok * 100d));
+                                    summ[h] += f_cnt[h];
+                                    itm.SubItems.Add(string.Format("{0:0.0}", f_cnt[h] * 1d / pok * 100d));
                                 }
                                 listView1.Items.Add(itm);
-                                Array.Clear(ududu, 0, 6);
+                                Array.Clear(f_cnt, 0, 6);
 
                                 toolStripProgressBar3.PerformStep();
                             }
-                            Zedgrapf_F(summ, tnd[selectednode].GetNodeCount(true));
+                            Zedgraf_F(summ, tnd[selectednode].GetNodeCount(true));
                         }
                         else
                         {
@@ -273,25 +273,25 @@ namespace Keeper_2._0
                             {
                                 float f = (float)data_10m.Rows[i_in_table][p + 2];
                                 if (f < 49.6 && f > 45f)
-                                    ududu[0] += 1;
+                                    f_cnt[0] += 1;
                                 else if (f >= 49.6 && f < 49.8)
-                                    ududu[1] += 1;
+                                    f_cnt[1] += 1;
                                 else if (f >= 49.8 && f < 50f)
-                                    ududu[2] += 1;
+                                    f_cnt[2] += 1;
                                 else if (f >= 50f && f <= 50.2)
-                                    ududu[3] += 1;
+                                    f_cnt[3] += 1;
                                 else if (f > 50.2 && f < 50.4)
-                                    ududu[4] += 1;
+                                    f_cnt[4] += 1;
                                 else if (f > 50.4)
-                                    ududu[5] += 1;
+                                    f_cnt[5] += 1;
                                 else pok--;
                                 pok++;
                             }
                             ListViewItem itm = new ListViewItem(data_10m.Rows[i_in_table][1].ToString());
                             for (int h = 0; h < 6; h++)
-                                itm.SubItems.Add(string.Format("{0:0.0}", ududu[h] * 1d / pok * 100d));
+                                itm.SubItems.Add(string.Format("{0:0.0}", f_cnt[h] * 1d / pok * 100d));
                             listView1.Items.Add(itm);
-                            Zedgrapf_F(ududu, 1);
+                            Zedgraf_F(f_cnt, 1);
                         }
                     }
                     catch { }

@@ -12,7 +12,7 @@ namespace Keeper_2._0
 	/// </summary>
 	public partial class MainForm : System.Windows.Forms.Form
     {
-        private void Zedgrapf_F(int[] N,int len)
+        private void Zedgraf_F(int[] N,int len)
         {
             GraphPane p = this.zedGraphControl1.GraphPane;
             p.CurveList.Clear();

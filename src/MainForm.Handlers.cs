@@ -19,13 +19,13 @@ namespace Keeper_2._0
         private void Zedgraf_flik(DataTable dt, DateTime nach, DateTime end)
         {
             GraphPane panel1 = zedGraphControl1.GraphPane;
-            GraphPane panel3 = zedGraphControl2.GraphPane;
+            GraphPane panel2 = zedGraphControl2.GraphPane;
 
             panel1.XAxis.Title.Text = "Дата/время";
-            panel3.XAxis.Title.Text = "Дата/время";
+            panel2.XAxis.Title.Text = "Дата/время";
 
             panel1.CurveList.Clear();
-            panel3.CurveList.Clear();
+            panel2.CurveList.Clear();
 
             PointPairList l1 = new PointPairList();
             PointPairList l2 = new PointPairList();
@@ -62,15 +62,15 @@ namespace Keeper_2._0
             LineItem li3 = panel1.AddCurve("Фаза C", l3, Color.Red, SymbolType.None);
             li1.Line.Width = 2f; li2.Line.Width = 2f; li3.Line.Width = 2f;
 
-            LineItem li4 = panel3.AddCurve("Фаза A", l4, Color.Orange, SymbolType.None);
-            LineItem li5 = panel3.AddCurve("Фаза B", l5, Color.Green, SymbolType.None);
-            LineItem li6 = panel3.AddCurve("Фаза C", l6, Color.Red, SymbolType.None);
+            LineItem li4 = panel2.AddCurve("Фаза A", l4, Color.Orange, SymbolType.None);
+            LineItem li5 = panel2.AddCurve("Фаза B", l5, Color.Green, SymbolType.None);
+            LineItem li6 = panel2.AddCurve("Фаза C", l6, Color.Red, SymbolType.None);
             li4.Line.Width = 2f; li5.Line.Width = 2f; li6.Line.Width = 2f;
 
-            panel1.XAxis.Type = AxisType.Date;            panel3.XAxis.Type = AxisType.Date;
+            panel1.XAxis.Type = AxisType.Date;            panel2.XAxis.Type = AxisType.Date;
 
             panel1.YAxis.Title.Text = "Pst";            panel1.Title.Text = "Короткий фликер";
-            panel3.YAxis.Title.Text = "Plt";            panel3.Title.Text = "Длительный фликер";
+            panel2.YAxis.Title.Text = "Plt";            panel2.Title.Text = "Длительный фликер";
 
             panel1.XAxis.MajorGrid.IsVisible = true;
             panel1.XAxis.MajorGrid.DashOn = 10;
@@ -83,15 +83,15 @@ namespace Keeper_2._0
             panel1.YAxis.MajorGrid.PenWidth = 1;
             panel1.XAxis.MajorGrid.PenWidth = 1;
 
-            panel3.XAxis.MajorGrid.IsVisible = true;
-            panel3.XAxis.MajorGrid.DashOn = 10;
-            panel3.XAxis.MajorGrid.DashOff = 5;
-            panel3.XAxis.MajorGrid.Color = Color.Green;            
-            panel3.YAxis.MajorGrid.IsVisible = true;
-            panel3.YAxis.MajorGrid.DashOn = 10;
-            panel3.YAxis.MajorGrid.DashOff = 5;
-            panel3.YAxis.MajorGrid.PenWidth = 1;
-            panel3.XAxis.MajorGrid.PenWidth = 1;
+            panel2.XAxis.MajorGrid.IsVisible = true;
+            panel2.XAxis.MajorGrid.DashOn = 10;
+            panel2.XAxis.MajorGrid.DashOff = 5;
+            panel2.XAxis.MajorGrid.Color = Color.Green;            
+            panel2.YAxis.MajorGrid.IsVisible = true;
+            panel2.YAxis.MajorGrid.DashOn = 10;
+            panel2.YAxis.MajorGrid.DashOff = 5;
+            panel2.YAxis.MajorGrid.PenWidth = 1;
+            panel2.XAxis.MajorGrid.PenWidth = 1;
 
             zedGraphControl1.AxisChange();
             zedGraphControl2.AxisChange();
@@ -206,7 +206,7 @@ namespace Keeper_2._0
             }
         }
         #endregion
-        //Далее
+        //Назад
         #region
         private void toolStripButton4_Click(object sender, EventArgs e)
         {
@@ -216,7 +216,7 @@ namespace Keeper_2._0
             }
         }
         #endregion
-        //Назад
+        //Далее
         #region
         private void toolStripButton5_Click(object sender, EventArgs e)
         {
@@ -339,8 +339,8 @@ namespace Keeper_2._0
                 Izm_data.imp = string.Format("{0:0} раз(а)", Convert.ToDouble(dt_14.Rows[k]["a6"]));
 
 
-                Izm_data max_izm_data = new Izm_data();
-                max_izm_data.Show();
+                Izm_data izm_data_form = new Izm_data();
+                izm_data_form.Show();
             }
         }
         #endregion

@@ -10,7 +10,7 @@ namespace Keeper_2._0
     {
         private void temp_rasch_prot(DateTime dt_st, DateTime dt_end,string prt_nom, string appNum, out ReportDataClass result)
         {
-            ReportDataClass json = new ReportDataClass();
+            ReportDataClass report_data = new ReportDataClass();
 
 
             double u1n = 0, u1nn = 0, u1v = 0, u1vv = 0;
@@ -23,18 +23,18 @@ namespace Keeper_2._0
             double kucv = 0, kucvv = 0, kucT1 = 0, kucT2 = 0;
             double k2v = 0, k2vv = 0, k0v = 0, k0vv = 0, k2T1 = 0, k2T2 = 0, k0T1 = 0, k0T2 = 0;
             double fn = 50, fnn = 50, fv = 50, fvv = 50, fT1 = 0, fT2 = 0;
-            double[,] p = new double[13, 40];
+            double[,] hrm_np = new double[13, 40];
             int k = 0;
             double norma = 8;
             double[,] def_harm = { { 2, 5, 1, 6, 0.5, 5, 0.5, 1.5, 0.5, 3.5, 0.2, 3, 0.2, 0.3, 0.2, 2, 0.2, 1.5, 0.2, 0.2, 0.2, 1.5, 0.2, 1.5, 0.2, 1.5, 0.2, 1.5, 0.2, 1.5, 0.2, 0.2, 0.2, 1.5, 0.2, 1.5, 0.2, 1.5, 0.2 },
             { 1.5, 3, 0.7, 4, 0.3, 3, 0.3, 1, 0.3, 2, 0.2, 2, 0.2, 0.3, 0.2, 1.5, 0.2, 1, 0.2, 0.2, 0.2, 1, 0.2, 1, 0.2, 1, 0.2, 1, 0.2, 1, 0.2, 0.2, 0.2, 1, 0.2, 1, 0.2, 1, 0.2 },
             { 1, 3, 0.5, 3, 0.3, 2.5, 0.3, 1, 0.3, 2, 0.2, 1.5, 0.2, 0.3, 0.2, 1, 0.2, 1, 0.2, 0.2, 0.2, 1, 0.2, 1, 0.2, 1, 0.2, 1, 0.2, 1, 0.2, 0.2, 0.2, 1, 0.2, 1, 0.2, 1, 0.2 },
             { 0.5, 1.5, 0.3, 1.5, 0.2, 1, 0.2, 0.4, 0.2, 1, 0.2, 0.7, 0.2, 0.2, 0.2, 0.5, 0.2, 0.4, 0.2, 0.2, 0.2, 0.4, 0.2, 0.4, 0.2, 0.4, 0.2, 0.4, 0.2, 0.4, 0.2, 0.2, 0.2, 0.4, 0.2, 0.4, 0.2, 0.4, 0.2 } };
-            int st = 0;
+            int line_num = 0;
             double unomon = 0;
             double kpu = Convert.ToDouble(wordForm.dgnv1) / 100, kmu = Convert.ToDouble(wordForm.dgnv2) / 100;
             double kpn = Convert.ToDouble(wordForm.dgnn1) / 100, kmn = Convert.ToDouble(wordForm.dgnn2) / 100;
-            int o = 0;
+            int flag_err = 0;
             for (int i = 0; i < data_10m.Rows.Count; i++)
             {
                 if ((Convert.ToDateTime(data_10m.Rows[i][1]) >= dt_st) &&
@@ -49,16 +49,16 @@ namespace Keeper_2._0
                     }
 
 
-                    double KuA, KuB, KuС;
+                    double UA, UB, UC;
 
                     unomon = Convert.ToDouble(data_10m.Rows[i]["Unom"]);
-                    KuA = Convert.ToDouble(data_anpar.Rows[i]["UA"]) - unomon;
-                    KuB = 0;
-                    KuС = 0;
+                    UA = Convert.ToDouble(data_anpar.Rows[i]["UA"]) - unomon;
+                    UB = 0;
+                    UC = 0;
                     if (Convert.ToDouble(data_10m.Rows[i]["Shema"]) > 0.5)
                     {
-                        KuB = Convert.ToDouble(data_anpar.Rows[i]["UB"]) -unomon;
-                        KuС = Convert.ToDouble(data_anpar.Rows[i]["UC"]) - unomon;
+                        UB = Convert.ToDouble(data_anpar.Rows[i]["UB"]) -unomon;
+                        UC = Convert.ToDouble(data_anpar.Rows[i]["UC"]) - unomon;
                     }
 
                     if ((Convert.ToDouble(data_anpar.Rows[i]["K1u"]) > unomon) &&
@@ -105,131 +105,131 @@ namespace Keeper_2._0
                         u1T2++;
                     }
                     //фаза A
-                    if ((KuA > 0) && (KuA <= unomon * kmu))
+                    if ((UA > 0) && (UA <= unomon * kmu))
                     {
-                        if ((KuA > uav) && (KuA <= unomon * kmu))
+                        if ((UA > uav) && (UA <= unomon * kmu))
                         {
-                            uav = KuA;
+                            uav = UA;
                         }
-                        if ((KuA > kpu * unomon) && (KuA <= unomon * kmu))
+                        if ((UA > kpu * unomon) && (UA <= unomon * kmu))
                         {
                             uaT1++;
                         }
                     }
 
-                    if ((KuA < 0) && (KuA >= unomon * kmn))
+                    if ((UA < 0) && (UA >= unomon * kmn))
                     {
 
-                        if ((KuA < uan) && (KuA >= unomon * kmn))
+                        if ((UA < uan) && (UA >= unomon * kmn))
                         {
-                            uan = KuA;
+                            uan = UA;
 
                         }
-                        if ((KuA < kpn * unomon) && (KuA >= unomon * kmn))
+                        if ((UA < kpn * unomon) && (UA >= unomon * kmn))
                         {
                             uaT1++;
                         }
                     }
 
-                    if (KuA > kmu * unomon)
+                    if (UA > kmu * unomon)
                     {
-                        if (KuA > uavv)
+                        if (UA > uavv)
                         {
-                            uavv = KuA;
+                            uavv = UA;
                         }
                         uaT2++;
                     }
-                    if (KuA < kmn * unomon)
+                    if (UA < kmn * unomon)
                     {
-                        if (KuA < uann)
+                        if (UA < uann)
                         {
-                            uann = KuA;
+                            uann = UA;
                         }
                         uaT2++;
                     }
                     //фаза B
-                    if ((KuB > 0) && (KuB <= unomon * kmu))
+                    if ((UB > 0) && (UB <= unomon * kmu))
                     {
-                        if ((KuB > ubv) && (KuB <= unomon * kmu))
+                        if ((UB > ubv) && (UB <= unomon * kmu))
                         {
-                            ubv = KuB;
+                            ubv = UB;
                         }
-                        if ((KuB > kpu * unomon) && (KuB <= unomon * kmu))
+                        if ((UB > kpu * unomon) && (UB <= unomon * kmu))
                         {
                             ubT1++;
                         }
                     }
 
-                    if ((KuB < 0) && (KuB >= unomon * kmn))
+                    if ((UB < 0) && (UB >= unomon * kmn))
                     {
 
-                        if ((KuB < ubn) && (KuB >= unomon * kmn))
+                        if ((UB < ubn) && (UB >= unomon * kmn))
                         {
-                            ubn = KuB;
+                            ubn = UB;
 
                         }
-                        if ((KuB < kpn * unomon) && (KuB >= unomon * kmn))
+                        if ((UB < kpn * unomon) && (UB >= unomon * kmn))
                         {
                             ubT1++;
                         }
                     }
 
-                    if (KuB > kmu * unomon)
+                    if (UB > kmu * unomon)
                     {
-                        if (KuB > ubvv)
+                        if (UB > ubvv)
                         {
-                            ubvv = KuB;
+                            ubvv = UB;
                         }
                         ubT2++;
                     }
-                    if (KuB < kmn * unomon)
+                    if (UB < kmn * unomon)
                     {
-                        if (KuB < ubnn)
+                        if (UB < ubnn)
                         {
-                            ubnn = KuB;
+                            ubnn = UB;
                         }
                         ubT2++;
                     }
                     //фаза C
-                    if ((KuС > 0) && (KuС <= unomon * kmu))
+                    if ((UC > 0) && (UC <= unomon * kmu))
                     {
-                        if ((KuС > ucv) && (KuС <= unomon * kmu))
+                        if ((UC > ucv) && (UC <= unomon * kmu))
                         {
-                            ucv = KuС;
+                            ucv = UC;
                         }
-                        if ((KuС > kpu * unomon) && (KuС <= unomon * kmu))
+                        if ((UC > kpu * unomon) && (UC <= unomon * kmu))
                         {
                             ucT1++;
                         }
                     }
 
-                    if ((KuС < 0) && (KuС >= unomon * kmn))
+                    if ((UC < 0) && (UC >= unomon * kmn))
                     {
 
-                        if ((KuС < ucn) && (KuС >= unomon * kmn))
+                        if ((UC < ucn) && (UC >= unomon * kmn))
                         {
-                            ucn = KuС;
+                            ucn = UC;
 
                         }
-                        if ((KuС < kpn * unomon) && (KuС >= unomon * kmn))
+                        if ((UC < kpn * unomon) && (UC >= unomon * kmn))
                         {
                             ucT1++;
                         }
                     }
 
-                    if (KuС > kmu * unomon)
+                    if (UC > kmu * unomon)
                     {
-                        if (KuС > ucvv)
+                        if (UC > ucvv)
                         {
-                            ucvv = KuС;
+                            ucvv = UC;
                         }
                         ucT2++;
                     }
-                    if (KuС < kmn * unomon)
+                    if (UC < kmn * unomon)
                     {
-                        if (KuС < ucnn)
+                        if (UC < ucnn)
                         {
-                            ucnn = KuС;
+                            ucnn = UC;
                         }
                         ucT2++;
                     }
@@ -238,23 +238,23 @@ namespace Keeper_2._0
                     if (Convert.ToDouble(data_10m.Rows[i]["Unom"]) == 220)
                     {
                         norma = 8;
-                        st = 0;
+                        line_num = 0;
                     }
                     if ((Convert.ToDouble(data_10m.Rows[i]["Unom"]) > 220) &&
                         (Convert.ToDouble(data_10m.Rows[i]["Unom"]) < 25000))
                     {
                         norma = 5;
-                        st = 1;
+                        line_num = 1;
                     }
                     if (Convert.ToDouble(data_10m.Rows[i]["Unom"]) == 35000)
                     {
                         norma = 4;
-                        st = 2;
+                        line_num = 2;
                     }
                     if (Convert.ToDouble(data_10m.Rows[i]["Unom"]) > 35000)
                     {
                         norma = 2;
-                        st = 3;
+                        line_num = 3;
                     }
 
                     if ((Convert.ToDouble(data_anpar.Rows[i]["KuA"]) > 0) &&
@@ -413,7 +413,7 @@ namespace Keeper_2._0
                         }
                         if (Convert.ToDouble(data_10m.Rows[i][j + 2]) <= 46)
                         {
-                            o++;
+                            flag_err++;
                         }
 
                     }
@@ -426,74 +426,68 @@ namespace Keeper_2._0
                         if ((Convert.ToDateTime(data_10m.Rows[i][1]) == Convert.ToDateTime(data_anfur.Rows[j][1])) &&
                             (Convert.ToInt32(data_anfur.Rows[j][2]) != 1))
                         {
-                            p[0, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToInt32(data_anfur.Rows[j][2]);
-                            if (Convert.ToDouble(data_anfur.Rows[j]["KuA"]) <= def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
+                            hrm_np[0, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToInt32(data_anfur.Rows[j][2]);
+                            if (Convert.ToDouble(data_anfur.Rows[j]["KuA"]) <= def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
                             {
-                                if (Convert.ToDouble(data_anfur.Rows[j]["KuA"]) > p[1, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
+                                if (Convert.ToDouble(data_anfur.Rows[j]["KuA"]) > hrm_np[1, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
                                 {
-                                    p[1, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuA"]);
+                                    hrm_np[1, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuA"]);
                                 }
-                                if ((Convert.ToDouble(data_anfur.Rows[j]["KuA"]) > def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2]) &&
-                                    (Convert.ToDouble(data_anfur.Rows[j]["KuA"]) <= def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5))
+                                if ((Convert.ToDouble(data_anfur.Rows[j]["KuA"]) > def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2]) &&
+                                    (Convert.ToDouble(data_anfur.Rows[j]["KuA"]) <= def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5))
                                 {
-                                    ref double o1n = ref p[3, Convert.ToInt32(data_anfur.Rows[j][2]) - 1];
-                                    o1n += 1;
+                                    hrm_np[3, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] += 1;
                                 }
                             }
-                            if (Convert.ToDouble(data_anfur.Rows[j]["KuA"]) > def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
+                            if (Convert.ToDouble(data_anfur.Rows[j]["KuA"]) > def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
                             {
-                                if (Convert.ToDouble(data_anfur.Rows[j]["KuA"]) > p[2, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
+                                if (Convert.ToDouble(data_anfur.Rows[j]["KuA"]) > hrm_np[2, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
                                 {
-                                    p[2, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuA"]);
+                                    hrm_np[2, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuA"]);
                                 }
-                                ref double o2n = ref p[4, Convert.ToInt32(data_anfur.Rows[j][2]) - 1];
-                                o2n += 1;
+                                hrm_np[4, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] += 1;
                             }
 
-                            if (Convert.ToDouble(data_anfur.Rows[j]["KuB"]) <= def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
+                            if (Convert.ToDouble(data_anfur.Rows[j]["KuB"]) <= def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
                             {
-                                if (Convert.ToDouble(data_anfur.Rows[j]["KuB"]) > p[5, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
+                                if (Convert.ToDouble(data_anfur.Rows[j]["KuB"]) > hrm_np[5, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
                                 {
-                                    p[5, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuB"]);
+                                    hrm_np[5, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuB"]);
                                 }
-                                if ((Convert.ToDouble(data_anfur.Rows[j]["KuB"]) > def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2]) &&
-                                    (Convert.ToDouble(data_anfur.Rows[j]["KuB"]) <= def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5))
+                                if ((Convert.ToDouble(data_anfur.Rows[j]["KuB"]) > def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2]) &&
+                                    (Convert.ToDouble(data_anfur.Rows[j]["KuB"]) <= def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5))
                                 {
-                                    ref double o3n = ref p[7, Convert.ToInt32(data_anfur.Rows[j][2]) - 1];
-                                    o3n += 1;
+                                    hrm_np[7, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] += 1;
                                 }
                             }
-                            if (Convert.ToDouble(data_anfur.Rows[j]["KuB"]) > def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
+                            if (Convert.ToDouble(data_anfur.Rows[j]["KuB"]) > def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
                             {
-                                if (Convert.ToDouble(data_anfur.Rows[j]["KuB"]) > p[6, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
+                                if (Convert.ToDouble(data_anfur.Rows[j]["KuB"]) > hrm_np[6, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
                                 {
-                                    p[6, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuB"]);
+                                    hrm_np[6, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuB"]);
                                 }
-                                ref double o4n = ref p[8, Convert.ToInt32(data_anfur.Rows[j][2]) - 1];
-                                o4n += 1;
+                                hrm_np[8, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] += 1;
                             }
 
-                            if (Convert.ToDouble(data_anfur.Rows[j]["KuC"]) <= def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
+                            if (Convert.ToDouble(data_anfur.Rows[j]["KuC"]) <= def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
                             {
-                                if (Convert.ToDouble(data_anfur.Rows[j]["KuC"]) > p[9, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
+                                if (Convert.ToDouble(data_anfur.Rows[j]["KuC"]) > hrm_np[9, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
                                 {
-                                    p[9, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuC"]);
+                                    hrm_np[9, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuC"]);
                                 }
-                                if ((Convert.ToDouble(data_anfur.Rows[j]["KuC"]) > def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2]) &&
-                                    (Convert.ToDouble(data_anfur.Rows[j]["KuC"]) <= def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5))
+                                if ((Convert.ToDouble(data_anfur.Rows[j]["KuC"]) > def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2]) &&
+                                    (Convert.ToDouble(data_anfur.Rows[j]["KuC"]) <= def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5))
                                 {
-                                    ref double o5n = ref p[11, Convert.ToInt32(data_anfur.Rows[j][2]) - 1];
-                                    o5n += 1;
+                                    hrm_np[11, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] += 1;
                                 }
                             }
-                            if (Convert.ToDouble(data_anfur.Rows[j]["KuC"]) > def_harm[st, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
+                            if (Convert.ToDouble(data_anfur.Rows[j]["KuC"]) > def_harm[line_num, Convert.ToInt32(data_anfur.Rows[j][2]) - 2] * 1.5)
                             {
-                                if (Convert.ToDouble(data_anfur.Rows[j]["KuC"]) > p[10, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
+                                if (Convert.ToDouble(data_anfur.Rows[j]["KuC"]) > hrm_np[10, Convert.ToInt32(data_anfur.Rows[j][2]) - 1])
                                 {
-                                    p[10, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuC"]);
+                                    hrm_np[10, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] = Convert.ToDouble(data_anfur.Rows[j]["KuC"]);
                                 }
-                                ref double o6n = ref p[12, Convert.ToInt32(data_anfur.Rows[j][2]) - 1];
-                                o6n += 1;
+                                hrm_np[12, Convert.ToInt32(data_anfur.Rows[j][2]) - 1] += 1;
                             }
                         }
                     }
@@ -519,14 +513,14 @@ namespace Keeper_2._0
             k2T2 = (k2T2 / k) * 100;
             k0T1 = (k0T1 / k) * 100;
             k0T2 = (k0T2 / k) * 100;
-            fT1 = (fT1 / (k * 60 - o)) * 100;
-            fT2 = (fT2 / (k * 60 - o)) * 100;
+            fT1 = (fT1 / (k * 60 - flag_err)) * 100;
+            fT2 = (fT2 / (k * 60 - flag_err)) * 100;
             for (int j = 3; j < 13; j += 4)
             {
                 for (int i = 0; i < 40; i++)
                 {
-                    p[j, i] = (p[j, i] / k) * 100;
-                    p[j+1, i] = (p[j+1, i] / k) * 100;
+                    hrm_np[j, i] = (hrm_np[j, i] / k) * 100;
+                    hrm_np[j+1, i] = (hrm_np[j+1, i] / k) * 100;
                 }
             }
 
@@ -551,89 +545,89 @@ namespace Keeper_2._0
             ucv = (ucv / unomon) * 100;
             ucvv = (ucvv / unomon) * 100;
 
-            json.AppNum = Convert.ToInt32(appNum);
-            json.DateBegin = dt_st.ToString();
-            json.DateEnd = dt_end.ToString();
-            json.fn = Math.Round(fn, 1);
-            json.fnn = Math.Round(fnn, 1);
-            json.fT1 = Math.Round(fT1, 1);
-            json.fT2 = Math.Round(fT2, 1);
-            json.fv = Math.Round(fv, 1);
-            json.fvv = Math.Round(fvv, 1);
-            json.K0T1 = Math.Round(k0T1, 1);
-            json.K0T2 = Math.Round(k0T2, 1);
-            json.K0v = Math.Round(k0v, 1);
-            json.K0vv = Math.Round(k0vv, 1);
-            json.K2T1 = Math.Round(k2T1, 1);
-            json.K2T2 = Math.Round(k2T2, 1);
-            json.K2v = Math.Round(k2v, 1);
-            json.K2vv = Math.Round(k2vv, 1);
-            json.KuaT1 = Math.Round(kuaT1, 1);
-            json.KuaT2 = Math.Round(kuaT2, 1);
-            json.KUav = Math.Round(kuav, 1);
-            json.KUavv = Math.Round(kuavv, 1);
-            json.KubT1 = Math.Round(kubT1, 1);
-            json.KubT2 = Math.Round(kubT2, 1);
-            json.KUbv = Math.Round(kubv, 1);
-            json.KUbvv = Math.Round(kubvv, 1);
-            json.KucT1 = Math.Round(kucT1, 1);
-            json.KucT2 = Math.Round(kucT2, 1);
-            json.KUcv = Math.Round(kucv, 1);
-            json.KUcvv = Math.Round(kucvv, 1);
-            json.ProtNum = Convert.ToInt32(prt_nom);
-            json.U1n = Math.Round(u1n, 1);
-            json.U1nn = Math.Round(u1nn, 1);
-            json.U1T1 = Math.Round(u1T1, 1);
-            json.U1T2 = Math.Round(u1T2, 1);
-            json.U1v = Math.Round(u1v, 1);
-            json.U1vv = Math.Round(u1vv, 1);
-            json.Uan = Math.Round(uan, 1);
-            json.Uann = Math.Round(uann, 1);
-            json.UaT1 = Math.Round(uaT1, 1);
-            json.UaT2 = Math.Round(uaT2, 1);
-            json.Uav = Math.Round(uav, 1);
-            json.Uavv = Math.Round(uavv, 1);
-            json.Ubn = Math.Round(ubn, 1);
-            json.Ubnn = Math.Round(ubnn, 1);
-            json.UbT1 = Math.Round(ubT1, 1);
-            json.UbT2 = Math.Round(ubT2, 1);
-            json.Ubv = Math.Round(ubv, 1);
-            json.Ubvv = Math.Round(ubvv, 1);
-            json.Ucn = Math.Round(ucn, 1);
-            json.Ucnn = Math.Round(ucnn, 1);
-            json.UcT1 = Math.Round(ucT1, 1);
-            json.UcT2 = Math.Round(ucT2, 1);
-            json.Ucv = Math.Round(ucv, 1);
-            json.Ucvv = Math.Round(ucvv, 1);
-            List<harm> ff = new List<harm>();
+            report_data.AppNum = Convert.ToInt32(appNum);
+            report_data.DateBegin = dt_st.ToString();
+            report_data.DateEnd = dt_end.ToString();
+            report_data.fn = Math.Round(fn, 1);
+            report_data.fnn = Math.Round(fnn, 1);
+            report_data.fT1 = Math.Round(fT1, 1);
+            report_data.fT2 = Math.Round(fT2, 1);
+            report_data.fv = Math.Round(fv, 1);
+            report_data.fvv = Math.Round(fvv, 1);
+            report_data.K0T1 = Math.Round(k0T1, 1);
+            report_data.K0T2 = Math.Round(k0T2, 1);
+            report_data.K0v = Math.Round(k0v, 1);
+            report_data.K0vv = Math.Round(k0vv, 1);
+            report_data.K2T1 = Math.Round(k2T1, 1);
+            report_data.K2T2 = Math.Round(k2T2, 1);
+            report_data.K2v = Math.Round(k2v, 1);
+            report_data.K2vv = Math.Round(k2vv, 1);
+            report_data.KuaT1 = Math.Round(kuaT1, 1);
+            report_data.KuaT2 = Math.Round(kuaT2, 1);
+            report_data.KUav = Math.Round(kuav, 1);
+            report_data.KUavv = Math.Round(kuavv, 1);
+            report_data.KubT1 = Math.Round(kubT1, 1);
+            report_data.KubT2 = Math.Round(kubT2, 1);
+            report_data.KUbv = Math.Round(kubv, 1);
+            report_data.KUbvv = Math.Round(kubvv, 1);
+            report_data.KucT1 = Math.Round(kucT1, 1);
+            report_data.KucT2 = Math.Round(kucT2, 1);
+            report_data.KUcv = Math.Round(kucv, 1);
+            report_data.KUcvv = Math.Round(kucvv, 1);
+            report_data.ProtNum = Convert.ToInt32(prt_nom);
+            report_data.U1n = Math.Round(u1n, 1);
+            report_data.U1nn = Math.Round(u1nn, 1);
+            report_data.U1T1 = Math.Round(u1T1, 1);
+            report_data.U1T2 = Math.Round(u1T2, 1);
+            report_data.U1v = Math.Round(u1v, 1);
+            report_data.U1vv = Math.Round(u1vv, 1);
+            report_data.Uan = Math.Round(uan, 1);
+            report_data.Uann = Math.Round(uann, 1);
+            report_data.UaT1 = Math.Round(uaT1, 1);
+            report_data.UaT2 = Math.Round(uaT2, 1);
+            report_data.Uav = Math.Round(uav, 1);
+            report_data.Uavv = Math.Round(uavv, 1);
+            report_data.Ubn = Math.Round(ubn, 1);
+            report_data.Ubnn = Math.Round(ubnn, 1);
+            report_data.UbT1 = Math.Round(ubT1, 1);
+            report_data.UbT2 = Math.Round(ubT2, 1);
+            report_data.Ubv = Math.Round(ubv, 1);
+            report_data.Ubvv = Math.Round(ubvv, 1);
+            report_data.Ucn = Math.Round(ucn, 1);
+            report_data.Ucnn = Math.Round(ucnn, 1);
+            report_data.UcT1 = Math.Round(ucT1, 1);
+            report_data.UcT2 = Math.Round(ucT2, 1);
+            report_data.Ucv = Math.Round(ucv, 1);
+            report_data.Ucvv = Math.Round(ucvv, 1);
+            List<harm> hrm_list = new List<harm>();
             //формирование списка гармоник
 
             for (int i = 0; i < 40; i++)
             {
-                if (p[0, i] != 0 && p[0, i] != 1)
+                if (hrm_np[0, i] != 0 && hrm_np[0, i] != 1)
                 {
-                    harm cc = new harm();
-                    cc.n = i + 1;
+                    harm hrm_row = new harm();
+                    hrm_row.n = i + 1;
 
-                    cc.KnAv = Math.Round(p[1, i], 1);
-                    cc.KnAvv = Math.Round(p[2, i], 1);
-                    cc.KnAT1 = Math.Round(p[3, i], 1);
-                    cc.KnAT2 = Math.Round(p[4, i], 1);
-                    cc.KnBv = Math.Round(p[5, i], 1);
-                    cc.KnBvv = Math.Round(p[6, i], 1);
-                    cc.KnBT1 = Math.Round(p[7, i], 1);
-                    cc.KnBT2 = Math.Round(p[8, i], 1);
-                    cc.KnCv = Math.Round(p[9, i], 1);
-                    cc.KnCvv = Math.Round(p[10, i], 1);
-                    cc.KnCT1 = Math.Round(p[11, i], 1);
-                    cc.KnCT2 = Math.Round(p[12, i], 1);
-                    cc.KnNorm = Math.Round(def_harm[st, i - 1], 1);
-                    cc.KnPred = Math.Round(def_harm[st, i - 1] * 1.5, 1);
-                    ff.Add(cc);
+                    hrm_row.KnAv = Math.Round(hrm_np[1, i], 1);
+                    hrm_row.KnAvv = Math.Round(hrm_np[2, i], 1);
+                    hrm_row.KnAT1 = Math.Round(hrm_np[3, i], 1);
+                    hrm_row.KnAT2 = Math.Round(hrm_np[4, i], 1);
+                    hrm_row.KnBv = Math.Round(hrm_np[5, i], 1);
+                    hrm_row.KnBvv = Math.Round(hrm_np[6, i], 1);
+                    hrm_row.KnBT1 = Math.Round(hrm_np[7, i], 1);
+                    hrm_row.KnBT2 = Math.Round(hrm_np[8, i], 1);
+                    hrm_row.KnCv = Math.Round(hrm_np[9, i], 1);
+                    hrm_row.KnCvv = Math.Round(hrm_np[10, i], 1);
+                    hrm_row.KnCT1 = Math.Round(hrm_np[11, i], 1);
+                    hrm_row.KnCT2 = Math.Round(hrm_np[12, i], 1);
+                    hrm_row.KnNorm = Math.Round(def_harm[line_num, i - 1], 1);
+                    hrm_row.KnPred = Math.Round(def_harm[line_num, i - 1] * 1.5, 1);
+                    hrm_list.Add(hrm_row);
                 }
             }
-            json.Harm = ff;
-            result = json;
+            report_data.Harm = hrm_list;
+            result = report_data;
         }
     }
 }

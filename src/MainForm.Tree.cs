@@ -21,10 +21,10 @@ namespace Keeper_2._0
             treeView1.Nodes.Clear();
             splitContainer1.Visible = false;
             nSelectDevInd = toolStripComboBox1.SelectedIndex;
-            string[] MyString = new string[4];
-            MyString = toolStripComboBox1.Text.Split(' ', '.');
-            int i = Convert.ToInt32(MyString[1], 10);
-            int n = Convert.ToInt32(MyString[3], 10);
+            string[] deviceString = new string[4];
+            deviceString = toolStripComboBox1.Text.Split(' ', '.');
+            int i = Convert.ToInt32(deviceString[1], 10);
+            int n = Convert.ToInt32(deviceString[3], 10);
             work_type = i;
             string str = "";
             str = "SELECT distinct dbIns_dev.ins_nom, dbIns_sost.date_time, dbIns_sost.type, dbIns_sost.a1, dbIns_sost.a2, dbIns_sost.a3 " +
@@ -38,29 +38,29 @@ namespace Keeper_2._0
             DataTable table = new DataTable();
             dataAdapter.Fill(table); 
             int j = 0;
-            string[,] fdfd = new string[2, table.Rows.Count];
+            string[,] arh_dates = new string[2, table.Rows.Count];
             if (table.Rows.Count == 0)
             {
                 return;
             }
 
             dbid = (int)table.Rows[0][0];
-            bool o = false;
+            bool arh_open = false;
 
             foreach (DataRow rows in table.Rows)
             {
 
-                if (Convert.ToInt32(rows[2]) == 2 && o == false)
+                if (Convert.ToInt32(rows[2]) == 2 && arh_open == false)
                 {
-                    fdfd[0, j] = rows[1].ToString();
-                    fdfd[1, j] = "";
+                    arh_dates[0, j] = rows[1].ToString();
+                    arh_dates[1, j] = "";
                     j++;
-                    o = true;
+                    arh_open = true;
                 }
                 else if (Convert.ToInt32(rows[2]) == 3)
                 {
-                    fdfd[1, j - 1] = rows[1].ToString();
-                    o = false;
+                    arh_dates[1, j - 1] = rows[1].ToString();
+                    arh_open = false;
                 }
             }
 
@@ -71,7 +71,7 @@ namespace Keeper_2._0
 
             for (int i1 = 0; i1 < j; i1++)
             {
-                tnd[i1] = new TreeNode((fdfd[0, i1] + " - " + fdfd[1, i1]).TrimEnd());//без конца измерения: "начало -"
+                tnd[i1] = new TreeNode((arh_dates[0, i1] + " - " + arh_dates[1, i1]).TrimEnd());//без конца измерения: "начало -"
                 treeView1.Nodes.Add(tnd[i1]);
 
 

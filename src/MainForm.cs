@@ -477,7 +477,7 @@ namespace Keeper_2._0
                             mas[num, j + 5] = (double)dataOfMeasurement.Second;
                         }
                         int temp = 0;
-                        mas[num, j + 6] = DecodeTypeLenght(END, ref temp);
+                        mas[num, j + 6] = DecodeTypeLength(END, ref temp);
                         mas[num, j + 7] = temp;
                         i = false;
                         j = j + 8;
@@ -610,7 +610,7 @@ namespace Keeper_2._0
             catch { };
             return temp;
         }
-        private int DecodeTypeLenght(uint num, ref int len)//читаем доп данные
+        private int DecodeTypeLength(uint num, ref int len)//читаем доп данные
         {
             int chan = (int)(num & 0x3FFF);             // chan
             len = (int)((num >> 14) & 0x3FFFF);     //org block length
