@@ -11,7 +11,6 @@ namespace Keeper_2._0
     {
         private void конвертацияВExcelToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            excelForm ef = new excelForm();
             if (treeView1.Nodes.Count == 0)
             {
                 MessageBox.Show("Нет ни одной записи", "Внимание!");
@@ -19,19 +18,17 @@ namespace Keeper_2._0
             }
             else
             {
-                excelForm ef1 = new excelForm();
+                excelForm ef = new excelForm();
                 excelForm.timeIntervals = new string[tnd.GetLength(0)];
                 for (int i=0;i<tnd.GetLength(0);i++)
                 {
                     excelForm.timeIntervals[i] = tnd[i].Text; 
                 }
-                if (ef1.ShowDialog() == DialogResult.OK) //если пользователь выбрал интервал
+                if (ef.ShowDialog() == DialogResult.OK) //если пользователь выбрал интервал
                 {
                     this.Cursor = Cursors.WaitCursor;
-                    string tmpInterval = excelForm.selectedInterval;
-                    DateTime d1 = Convert.ToDateTime(tmpInterval.Split('-')[0]);
-                    tmpInterval = excelForm.selectedInterval;
-                    DateTime d2 = Convert.ToDateTime(tmpInterval.Split('-')[1]);
+                    DateTime d1 = Convert.ToDateTime(excelForm.selectedInterval.Split('-')[0]);
+                    DateTime d2 = Convert.ToDateTime(excelForm.selectedInterval.Split('-')[1]);
 
                     double ktt = 1;
                     bool shema = true;

@@ -113,12 +113,10 @@ namespace Keeper_2._0
         }
         private void db_ins(string str)
         {
-            string SQLstring = str;
-            cmd.CommandText = SQLstring;
-            int n = -1;
+            cmd.CommandText = str;
             try
             {
-                n = cmd.ExecuteNonQuery();
+                cmd.ExecuteNonQuery();
             }
             catch (Exception ex) { MessageBox.Show(ex.Message); }
         }
@@ -144,8 +142,7 @@ namespace Keeper_2._0
             {
                 tnd = null;
                 nSelectDevInd = toolStripComboBox1.SelectedIndex;//запоминаем индекс выбранного из списка прибора
-                string[] deviceString = new string[4];
-                deviceString = toolStripComboBox1.Text.Split(' ', '.');
+                string[] deviceString = toolStripComboBox1.Text.Split(' ', '.');
                 device = deviceString;
                 if (deviceString[1] == "2")
                 {
@@ -286,22 +283,22 @@ namespace Keeper_2._0
         {
             if (tnd.Contains(treeView1.SelectedNode))
             {
-                DataTable dt_14;
-                dt_14 = new DataTable();
+                DataTable dt_yst;
+                dt_yst = new DataTable();
 
                 Izm_data.date_st = (treeView1.SelectedNode.Text.Split('-')[0]); //начало измерения
                 Izm_data.date_en = (treeView1.SelectedNode.Text.Split('-')[1]); //конец измерения
 
                 string SQLstring;
                 SQLstring = "SELECT * FROM dbIns_yst WHERE ins_nom = " + dbid + " ORDER BY date_time";
-                dt_sel(SQLstring, ref dt_14); //поиск по интервалу
-                if (dt_14.Rows.Count == 0)
+                dt_sel(SQLstring, ref dt_yst); //поиск по интервалу
+                if (dt_yst.Rows.Count == 0)
                 {
                     MessageBox.Show("Нет ни одной записи", "Внимание!");
                     return;
                 }
                 int k = 0;
-                foreach (DataRow dr1 in dt_14.Rows)
+                foreach (DataRow dr1 in dt_yst.Rows)
                 {
                     if (Convert.ToDateTime(dr1[1]) <= Convert.ToDateTime(Izm_data.date_st))
                     {
@@ -313,30 +310,30 @@ namespace Keeper_2._0
                         break;
                     }
                 }
-                if (k == dt_14.Rows.Count) { --k; }
+                if (k == dt_yst.Rows.Count) { --k; }
 
-                if (Convert.ToDouble(dt_14.Rows[k]["a7"]) <= 0.5) { Izm_data.sh = "Одна фаза"; }
+                if (Convert.ToDouble(dt_yst.Rows[k]["a7"]) <= 0.5) { Izm_data.sh = "Одна фаза"; }
 
-                if (Convert.ToDouble(dt_14.Rows[k]["a7"]) > 0.5 &&
-                    Convert.ToDouble(dt_14.Rows[k]["a7"]) < 1.5) { Izm_data.sh = "Звезда"; }
+                if (Convert.ToDouble(dt_yst.Rows[k]["a7"]) > 0.5 &&
+                    Convert.ToDouble(dt_yst.Rows[k]["a7"]) < 1.5) { Izm_data.sh = "Звезда"; }
 
-                if (Convert.ToDouble(dt_14.Rows[k]["a7"]) > 1.5 &&
-                    Convert.ToDouble(dt_14.Rows[k]["a7"]) < 2.5) { Izm_data.sh = "Треугольник"; }
+                if (Convert.ToDouble(dt_yst.Rows[k]["a7"]) > 1.5 &&
+                    Convert.ToDouble(dt_yst.Rows[k]["a7"]) < 2.5) { Izm_data.sh = "Треугольник"; }
 
                 //напряжение ключевания
-                Izm_data.op_U = string.Format("{0:0 В}", Convert.ToDouble(dt_14.Rows[k]["a8"]));
+                Izm_data.op_U = string.Format("{0:0 В}", Convert.ToDouble(dt_yst.Rows[k]["a8"]));
                 //сдвиг равновесного напряжения
-                Izm_data.op_U_sdvig = string.Format("{0:0}", Convert.ToDouble(dt_14.Rows[k]["a10"]));
+                Izm_data.op_U_sdvig = string.Format("{0:0}", Convert.ToDouble(dt_yst.Rows[k]["a10"]));
                 //ктт
-                Izm_data.ktt = string.Format("{0:0}", ((Convert.ToDouble(dt_14.Rows[k]["a9"])) * -1));
+                Izm_data.ktt = string.Format("{0:0}", ((Convert.ToDouble(dt_yst.Rows[k]["a9"])) * -1));
                 //протяженность провала
-                Izm_data.prov_down = string.Format("{0:0} %", Convert.ToDouble(dt_14.Rows[k]["a4"]));
-                Izm_data.prov_up = string.Format("{0:0} %", Convert.ToDouble(dt_14.Rows[k]["a5"]));
+                Izm_data.prov_down = string.Format("{0:0} %", Convert.ToDouble(dt_yst.Rows[k]["a4"]));
+                Izm_data.prov_up = string.Format("{0:0} %", Convert.ToDouble(dt_yst.Rows[k]["a5"]));
 
-                Izm_data.osc_I = string.Format("{0:0} A", Convert.ToDouble(dt_14.Rows[k]["a3"]));
-                Izm_data.osc_down = string.Format("{0:0} %", Convert.ToDouble(dt_14.Rows[k]["a1"]));
-                Izm_data.osc_up = string.Format("{0:0} %", Convert.ToDouble(dt_14.Rows[k]["a2"]));
-                Izm_data.imp = string.Format("{0:0} раз(а)", Convert.ToDouble(dt_14.Rows[k]["a6"]));
+                Izm_data.osc_I = string.Format("{0:0} A", Convert.ToDouble(dt_yst.Rows[k]["a3"]));
+                Izm_data.osc_down = string.Format("{0:0} %", Convert.ToDouble(dt_yst.Rows[k]["a1"]));
+                Izm_data.osc_up = string.Format("{0:0} %", Convert.ToDouble(dt_yst.Rows[k]["a2"]));
+                Izm_data.imp = string.Format("{0:0} раз(а)", Convert.ToDouble(dt_yst.Rows[k]["a6"]));
 
 
                 Izm_data izm_data_form = new Izm_data();
@@ -398,7 +395,7 @@ namespace Keeper_2._0
                 DateTime temp_date1 = temp_date.AddDays(1);
                 for (int i = 0; i < Math.Ceiling(diff.TotalDays); i++)
                 {
-                    ReportDataClass temp =new ReportDataClass();
+                    ReportDataClass temp;
                     if (temp_date1 > d1) temp_date1 = d1; //неполные последние сутки
                     temp_rasch_prot(temp_date, temp_date1, wordForm.nompr, (i + 1).ToString(), out temp);
                     temp_date = temp_date.AddDays(1);
@@ -409,10 +406,10 @@ namespace Keeper_2._0
             }
             else
             {
-                ReportDataClass temp1 = new ReportDataClass();
+                ReportDataClass temp1;
                 DateTime temp_date = Convert.ToDateTime(wordForm.perizm.Split('-')[0]);
                 DateTime temp_date1 = Convert.ToDateTime(wordForm.perizm.Split('-')[1]);
-                temp_rasch_prot(temp_date, temp_date1, wordForm.nompr, (1).ToString(), out temp1);
+                temp_rasch_prot(temp_date, temp_date1, wordForm.nompr, "1", out temp1);
                 data_ins_yst1.Add(temp1);
             }
             

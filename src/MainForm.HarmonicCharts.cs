@@ -202,7 +202,7 @@ namespace Keeper_2._0
 
             for (int i = 1; i < 40; i++)
             {
-                xv[i] = (double)i + 1;
+                xv[i] = i + 1;
                 yv[i] = kn[0, i];
                 yv2[i] = kn[1, i];
                 yv3[i] = kn[2, i];
@@ -258,7 +258,7 @@ namespace Keeper_2._0
 
             for (int i = 1; i < 40; i++)
             {
-                xv[i] = (double)i + 1;
+                xv[i] = i + 1;
                 yv[i] = kn[0, i];
                 yv2[i] = kn[1, i];
                 yv3[i] = kn[2, i];
@@ -314,7 +314,7 @@ namespace Keeper_2._0
 
             for (int i = 1; i < 40; i++)
             {
-                xv[i] = (double)i + 1;
+                xv[i] = i + 1;
                 yv[i] = kn[0, i];
                 yv2[i] = kn[1, i];
                 yv3[i] = kn[2, i];

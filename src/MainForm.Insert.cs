@@ -35,7 +35,7 @@ namespace Keeper_2._0
                     if (pp[t][r, 0] != 0)
                     {
                         string date = rec_date(pp[t], r);
-                        for (int k = 0; 8 + k * 6 + 5 < 8 + pp[t][r, 7]; k++)//отсчет: Ua, Ub, Uc, Ia, Ib, Ic
+                        for (int k = 0; k * 6 + 5 < pp[t][r, 7]; k++)//отсчет: Ua, Ub, Uc, Ia, Ib, Ic
                         {
                             string values = "";
                             for (int c = 0; c < 6; c++) { values += ", '" + pp[t][r, 8 + k * 6 + c].ToString().Replace(',', '.') + "'"; }

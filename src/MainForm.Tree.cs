@@ -21,8 +21,7 @@ namespace Keeper_2._0
             treeView1.Nodes.Clear();
             splitContainer1.Visible = false;
             nSelectDevInd = toolStripComboBox1.SelectedIndex;
-            string[] deviceString = new string[4];
-            deviceString = toolStripComboBox1.Text.Split(' ', '.');
+            string[] deviceString = toolStripComboBox1.Text.Split(' ', '.');
             int i = Convert.ToInt32(deviceString[1], 10);
             int n = Convert.ToInt32(deviceString[3], 10);
             work_type = i;

@@ -131,7 +131,7 @@ namespace Keeper_2._0
                 cmb_load();
                 string[] totalList = new string[toolStripComboBox1.Items.Count];
                 toolStripComboBox1.Items.CopyTo(totalList, 0);
-                string[] tempstr = new string[4];
+                string[] tempstr;
                 for (int i = 0; i < toolStripComboBox1.Items.Count; i++)
                 {
                     tempstr = totalList[i].Split(' ', '.');
@@ -150,8 +150,7 @@ namespace Keeper_2._0
         {
             //получаем id и номер удаляемого прибора
             nSelectDevInd = toolStripComboBox1.SelectedIndex;
-            string[] tempstr = new string[4];
-            tempstr = toolStripComboBox1.Text.Split(' ', '.');
+            string[] tempstr = toolStripComboBox1.Text.Split(' ', '.');
             int nTempType = Convert.ToInt32(tempstr[1], 10);
             int nTempID = Convert.ToInt32(tempstr[3], 10);
             
@@ -225,19 +224,18 @@ namespace Keeper_2._0
         {
             OpenFileDialog oDialog = new OpenFileDialog();//создаем путь к файлу с данными
             //разделяем типом устройства
-            string[] tempstr = new string[4];
-            tempstr = toolStripComboBox1.Text.Split(' ', '.');
+            string[] tempstr = toolStripComboBox1.Text.Split(' ', '.');
             if (tempstr[1] == "2") { oDialog.Filter = ".im2 files (*.IM2;*.im2)|*.IM2;*.im2"; }
             if (tempstr[1] == "3") { oDialog.Filter = ".im3 files (*.IM3;*.im3)|*.IM3;*.im3"; }
             if (tempstr[1] == "4") { oDialog.Filter = ".im4 files (*.IM4;*.im4)|*.IM4;*.im4"; }
             if (tempstr[1] == "5") { oDialog.Filter = ".im5 files (*.IM5;*.im5)|*.IM5;*.im5"; }
-            Object res = null;
+            DialogResult res = DialogResult.None;
             this.Invoke(new MethodInvoker(() =>  // вызываем форму выбора файлов на фоне
             {
                 res = oDialog.ShowDialog();
             }));
 
-            if ((DialogResult)res == DialogResult.OK)
+            if (res == DialogResult.OK)
             {
                 // создаем курсор ожидания
                 ui_call(() => this.Cursor = Cursors.WaitCursor);
@@ -390,7 +388,7 @@ namespace Keeper_2._0
 
                     if (DSPData == 0xFFFFFFFF && count_STAKE > 0)
                     {
-                        stak.Push((uint)DSPData);
+                        stak.Push(DSPData);
                     }
 
                     if (DSPData != 0xFFFFFFFF && count_STAKE > 0 && stak.Count() > 0)
@@ -469,12 +467,12 @@ namespace Keeper_2._0
                         if (DSPData != 0xFFFFFFFF)
                         {
                             DateTime dataOfMeasurement = DecodeDateTime(DSPData);
-                            mas[num, j] = (double)dataOfMeasurement.Year;
-                            mas[num, j + 1] = (double)dataOfMeasurement.Month;
-                            mas[num, j + 2] = (double)dataOfMeasurement.Day;
-                            mas[num, j + 3] = (double)dataOfMeasurement.Hour;
-                            mas[num, j + 4] = (double)dataOfMeasurement.Minute;
-                            mas[num, j + 5] = (double)dataOfMeasurement.Second;
+                            mas[num, j] = dataOfMeasurement.Year;
+                            mas[num, j + 1] = dataOfMeasurement.Month;
+                            mas[num, j + 2] = dataOfMeasurement.Day;
+                            mas[num, j + 3] = dataOfMeasurement.Hour;
+                            mas[num, j + 4] = dataOfMeasurement.Minute;
+                            mas[num, j + 5] = dataOfMeasurement.Second;
                         }
                         int temp = 0;
                         mas[num, j + 6] = DecodeTypeLength(END, ref temp);
@@ -500,7 +498,7 @@ namespace Keeper_2._0
                 //Искать в файле END
                 if (count_STAKE > 0 && j >= 8)
                 {
-                    mas[num, j] = DSPFloatToIEEE((uint)DSPData);
+                    mas[num, j] = DSPFloatToIEEE(DSPData);
                     j = j + 1;
                 }
                 if (DSPData == END)
@@ -516,7 +514,7 @@ namespace Keeper_2._0
 
                 if (DSPData == 0xFFFFFFFF && count_STAKE > 0)
                 {
-                    stak.Push((uint)DSPData);
+                    stak.Push(DSPData);
                 }
 
                 if (DSPData != 0xFFFFFFFF && count_STAKE > 0 && stak.Count() > 0)
