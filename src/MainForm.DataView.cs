@@ -160,7 +160,7 @@ namespace Keeper_2._0
 
                 if (work_type == 2 || work_type == 3)
                 {
-                    if (toolStripComboBox3.Items.Count < 16)
+                    if (toolStripComboBox3.Items.Count < chg2.Length)
                     {
                         toolStripComboBox3.Items.AddRange(chg1);
                         flInStop = true;
@@ -170,7 +170,7 @@ namespace Keeper_2._0
                 }
                 if (work_type == 4)
                 {
-                    if (toolStripComboBox3.Items.Count > 16 || toolStripComboBox3.Items.Count < 7)
+                    if (toolStripComboBox3.Items.Count > chg2.Length || toolStripComboBox3.Items.Count < chg3.Length)
                     {
                         toolStripComboBox3.Items.AddRange(chg2);
                         flInStop = true;
@@ -180,7 +180,7 @@ namespace Keeper_2._0
                 }
                 if (work_type == 5)
                 {
-                    if (toolStripComboBox3.Items.Count > 7 || toolStripComboBox3.Items.Count == 0)
+                    if (toolStripComboBox3.Items.Count > chg3.Length || toolStripComboBox3.Items.Count == 0)
                     {
                         toolStripComboBox3.Items.AddRange(chg3);
                         flInStop = true;

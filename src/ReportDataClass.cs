@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace Keeper_2._0
 {
     /// <summary>
-    /// Класс, который хранит данные для отчета для определенного числа импульса
+    /// Класс, который хранит данные для отчета за один период протокола (сутки или весь архив)
     /// </summary>
     public class ReportDataClass
     {
@@ -89,7 +89,7 @@ namespace Keeper_2._0
     }
 
     /// <summary>
-    /// сравнение импульсов
+    /// сравнение периодов протокола по номеру (AppNum)
     /// </summary>
     class DayIdComparer : IComparer<ReportDataClass>
     {

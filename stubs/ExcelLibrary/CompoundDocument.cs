@@ -1,4 +1,4 @@
-// Замена ExcelLibrary: пространство имён ExcelLibrary.CompoundDocumentFormat только ради "using" в MainForm.3.cs;
+// Замена ExcelLibrary: пространство имён ExcelLibrary.CompoundDocumentFormat только ради "using" в MainForm.Excel.cs;
 // сам файл .xls (OLE2 compound document) пишет NPOI (HSSF), см. Workbook.Save.
 namespace ExcelLibrary.CompoundDocumentFormat
 {

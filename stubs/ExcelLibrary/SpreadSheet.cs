@@ -1,5 +1,5 @@
 // Замена ExcelLibrary (ExcelLibrary.SpreadSheet): та же модель книги, а запись .xls (BIFF8) идёт через NPOI (HSSF).
-// Только те члены, которые вызывает программа (экспорт в Excel, MainForm.3.cs).
+// Только те члены, которые вызывает программа (экспорт в Excel, MainForm.Excel.cs).
 using System;
 using System.Collections.Generic;
 
