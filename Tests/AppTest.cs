@@ -124,13 +124,18 @@ namespace Keeper.Tests
             };
         }
 
-        /// <summary>«Все новые» с выбором файла в диалоге, затем ответы на сообщения; ждет конца фоновой работы</summary>
+        /// <summary>«Все новые» с выбором файла в диалоге, затем ответы на сообщения; ждет конца фоновой работы, ее сбой — ошибка теста</summary>
         protected System.Collections.Generic.List<string> Import(string file, params Action<Form>[] after)
         {
             var boxes = OnDialogs(new[] { FileDialog(file, "Open") }.Concat(after).ToArray());
-            Menu("Все новые");
             var worker = Get<System.ComponentModel.BackgroundWorker>("backgroundWorker1");
+            Exception error = null;//сбой фоновой работы — причина, а не пустые данные позже
+            System.ComponentModel.RunWorkerCompletedEventHandler done = (s, e) => error = e.Error;
+            worker.RunWorkerCompleted += done;
+            Menu("Все новые");
             while (worker.IsBusy || !Get<MenuStrip>("menuStrip1").Enabled) Application.DoEvents();
+            worker.RunWorkerCompleted -= done;
+            if (error != null) throw new Exception("импорт: " + error.Message, error);
             return boxes;
         }
 
