@@ -163,7 +163,10 @@ namespace Keeper.Tests
         public void Dispose()
         {
             if (form != null && !form.IsDisposed) form.Close();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) f.Close();//и окна протокола, открытые тестом
             Environment.CurrentDirectory = bin;
+            GC.Collect();//объекты GDI+ закрытых окон освобождаются здесь, а не в потоке финализации во время следующего теста
+            GC.WaitForPendingFinalizers();
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
     }
