@@ -222,16 +222,17 @@ namespace Keeper_2._0
 
         public void GetData()// загрузка новых данных с файлов
         {
-            OpenFileDialog oDialog = new OpenFileDialog();//создаем путь к файлу с данными
+            OpenFileDialog oDialog = null;
             //разделяем типом устройства
             string[] tempstr = toolStripComboBox1.Text.Split(' ', '.');
-            if (tempstr[1] == "2") { oDialog.Filter = ".im2 files (*.IM2;*.im2)|*.IM2;*.im2"; }
-            if (tempstr[1] == "3") { oDialog.Filter = ".im3 files (*.IM3;*.im3)|*.IM3;*.im3"; }
-            if (tempstr[1] == "4") { oDialog.Filter = ".im4 files (*.IM4;*.im4)|*.IM4;*.im4"; }
-            if (tempstr[1] == "5") { oDialog.Filter = ".im5 files (*.IM5;*.im5)|*.IM5;*.im5"; }
             DialogResult res = DialogResult.None;
-            this.Invoke(new MethodInvoker(() =>  // вызываем форму выбора файлов на фоне
+            this.Invoke(new MethodInvoker(() =>  // вызываем форму выбора файлов на фоне (окно диалога создается в потоке окна)
             {
+                oDialog = new OpenFileDialog();//создаем путь к файлу с данными
+                if (tempstr[1] == "2") { oDialog.Filter = ".im2 files (*.IM2;*.im2)|*.IM2;*.im2"; }
+                if (tempstr[1] == "3") { oDialog.Filter = ".im3 files (*.IM3;*.im3)|*.IM3;*.im3"; }
+                if (tempstr[1] == "4") { oDialog.Filter = ".im4 files (*.IM4;*.im4)|*.IM4;*.im4"; }
+                if (tempstr[1] == "5") { oDialog.Filter = ".im5 files (*.IM5;*.im5)|*.IM5;*.im5"; }
                 res = oDialog.ShowDialog();
             }));
 
