@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Data.SqlServerCe;
 using Microsoft.Reporting.WinForms;
 using Xunit;
 
@@ -138,6 +139,43 @@ namespace Keeper.Tests
             f.Save(Path.Combine(dir, "5.IM2"));
             Import(Path.Combine(dir, "5.IM2"));
             Assert.Equal("Не соответствует", Param(Protocol(1, false, "5", "10"), "kUn_Result"));
+        }
+
+        [Fact]
+        public void Unbalance_of_exactly_4_percent_lies_between_the_normal_and_the_maximum_limit()
+        {
+            Imported();
+            form.Close();
+            var db = new SqlCeConnection("Data Source=" + dir + "\\DataBase.sdf");
+            db.Open();
+            new SqlCeCommand { Connection = db, CommandText = "UPDATE dbAn_par SET K2u = 4, K0u = 4" }.ExecuteNonQuery();
+            db.Close();
+            Start();//программа снова читает базу
+            string text = Protocol(1, false, "5", "10");
+            var p = Rows(Lines(text), "  ").Single();
+            Assert.Equal(new[] { "4", "100", "0", "0", "4", "100", "0", "0" },
+                new[] { p["K2v"], p["K2T1"], p["K2vv"], p["K2T2"], p["K0v"], p["K0T1"], p["K0vv"], p["K0T2"] });
+            Assert.Equal("Не соответствует", Param(text, "k2_Result"));
+        }
+
+        [Fact]
+        public void An_archive_without_records_gets_no_verdicts_and_one_without_frequency_no_frequency_verdict()
+        {
+            Start();
+            AddDevice(0, 5, Answer(DialogResult.OK));
+            ImFile f = Sample.File();
+            f.Add(ImFile.Osn, new DateTime(2024, 1, 18, 1, 0, 0), 3, 2, 0, 0, 0);//архив 01:00–01:05 без 10-минутных записей
+            f.Add(ImFile.Osn, new DateTime(2024, 1, 18, 1, 5, 0), 3, 3, 0, 0, 0);
+            f.Add(ImFile.Osn, new DateTime(2024, 1, 18, 2, 0, 0), 3, 2, 0, 0, 0);//архив с одной записью, где частота 0
+            Sample.Interval(f, new DateTime(2024, 1, 18, 2, 10, 0), 0, 1, Sample.Ua);
+            f.Add(ImFile.Osn, new DateTime(2024, 1, 18, 2, 20, 0), 3, 3, 0, 0, 0);
+            f.Save(Path.Combine(dir, "5.IM2"));
+            Import(Path.Combine(dir, "5.IM2"));
+            string text = Protocol(2, false, "5", "10");
+            foreach (string verdict in new[] { "dU_Result", "dF_Result", "kU_Result", "kUn_Result", "k2_Result", "k0_Result" })
+                Assert.Equal("Отсутствует", Param(text, verdict));
+            text = Protocol(3, false, "5", "10");
+            Assert.Equal(new[] { "Соответствует", "Отсутствует" }, new[] { Param(text, "dU_Result"), Param(text, "dF_Result") });
         }
     }
 }

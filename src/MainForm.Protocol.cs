@@ -321,14 +321,14 @@ namespace Keeper_2._0
                         kucT2++;
                     }
                     if ((Convert.ToDouble(data_anpar.Rows[i]["K2u"]) > 0) &&
-                      (Convert.ToDouble(data_anpar.Rows[i]["K2u"]) < 4))
+                      (Convert.ToDouble(data_anpar.Rows[i]["K2u"]) <= 4))
                     {
                         if (Convert.ToDouble(data_anpar.Rows[i]["K2u"]) > k2v)
                         {
                             k2v = Convert.ToDouble(data_anpar.Rows[i]["K2u"]);
                         }
                         if ((Convert.ToDouble(data_anpar.Rows[i]["K2u"]) > 2) &&
-                            (Convert.ToDouble(data_anpar.Rows[i]["K2u"]) < 4))
+                            (Convert.ToDouble(data_anpar.Rows[i]["K2u"]) <= 4))
                         {
                             k2T1++;
                         }
@@ -342,14 +342,14 @@ namespace Keeper_2._0
                         k2T2++;
                     }
                     if ((Convert.ToDouble(data_anpar.Rows[i]["K0u"]) > 0) &&
-                      (Convert.ToDouble(data_anpar.Rows[i]["K0u"]) < 4))
+                      (Convert.ToDouble(data_anpar.Rows[i]["K0u"]) <= 4))
                     {
                         if (Convert.ToDouble(data_anpar.Rows[i]["K0u"]) > k0v)
                         {
                             k0v = Convert.ToDouble(data_anpar.Rows[i]["K0u"]);
                         }
                         if ((Convert.ToDouble(data_anpar.Rows[i]["K0u"]) > 2) &&
-                            (Convert.ToDouble(data_anpar.Rows[i]["K0u"]) < 4))
+                            (Convert.ToDouble(data_anpar.Rows[i]["K0u"]) <= 4))
                         {
                             k0T1++;
                         }

@@ -401,14 +401,14 @@ namespace Keeper_2._0
                         KuC_cnt_out++;
                     }
 
-                    if ((Convert.ToDouble(data_anpar.Rows[i]["K2u"]) > 0) && (Convert.ToDouble(data_anpar.Rows[i]["K2u"]) < 4))
+                    if ((Convert.ToDouble(data_anpar.Rows[i]["K2u"]) > 0) && (Convert.ToDouble(data_anpar.Rows[i]["K2u"]) <= 4))
                     {
                         if (Convert.ToDouble(data_anpar.Rows[i]["K2u"]) > K2u_max)
                         {
                             K2u_max = Convert.ToDouble(data_anpar.Rows[i]["K2u"]);
 
                         }
-                        if ((Convert.ToDouble(data_anpar.Rows[i]["K2u"]) > 2) && (Convert.ToDouble(data_anpar.Rows[i]["K2u"]) < 4))
+                        if ((Convert.ToDouble(data_anpar.Rows[i]["K2u"]) > 2) && (Convert.ToDouble(data_anpar.Rows[i]["K2u"]) <= 4))
                         {
                             K2u_cnt++;
                         }
@@ -423,13 +423,13 @@ namespace Keeper_2._0
                         K2u_cnt_out++;
                     }
 
-                    if ((Convert.ToDouble(data_anpar.Rows[i]["K0u"]) > 0) && (Convert.ToDouble(data_anpar.Rows[i]["K0u"]) < 4))
+                    if ((Convert.ToDouble(data_anpar.Rows[i]["K0u"]) > 0) && (Convert.ToDouble(data_anpar.Rows[i]["K0u"]) <= 4))
                     {
                         if (Convert.ToDouble(data_anpar.Rows[i]["K0u"]) > K0u_max)
                         {
                             K0u_max = Convert.ToDouble(data_anpar.Rows[i]["K0u"]);
                         }
-                        if ((Convert.ToDouble(data_anpar.Rows[i]["K0u"]) > 2) && (Convert.ToDouble(data_anpar.Rows[i]["K0u"]) < 4))
+                        if ((Convert.ToDouble(data_anpar.Rows[i]["K0u"]) > 2) && (Convert.ToDouble(data_anpar.Rows[i]["K0u"]) <= 4))
                         {
                             K0u_cnt++;
                         }
@@ -663,6 +663,21 @@ namespace Keeper_2._0
             {
                 rez_st[4] = "Отсутствует";
                 rez_st[5] = "Отсутствует";
+            }
+
+            //Без верных значений частоты за период ее отклонение не определяется
+            if (za * 60 == flag_err)
+            {
+                rez_st[1] = "Отсутствует";
+            }
+
+            //Без записей за период соответствие не определяется
+            if (za == 0)
+            {
+                for (int k = 0; k < 6; k++)
+                {
+                    rez_st[k] = "Отсутствует";
+                }
             }
         }
     }
