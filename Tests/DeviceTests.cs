@@ -55,6 +55,9 @@ namespace Keeper.Tests
             Menu("Удалить прибор");
             Assert.Empty(Devices());
             Get<ToolStrip>("toolStrip1").Items["toolStripButton5"].PerformClick();//▶ без прибора ничего не делает
+            Menu("Удалить прибор");//и удаление, и импорт без прибора
+            Menu("Все новые");
+            Assert.True(Get<MenuStrip>("menuStrip1").Enabled);
         }
 
         [Fact]

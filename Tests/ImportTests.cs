@@ -42,14 +42,27 @@ namespace Keeper.Tests
         }
     
         [Fact]
-        public void A_file_of_another_type_is_refused_and_another_number_asks_first()
+        public void A_file_of_another_type_or_a_broken_one_is_refused_and_another_number_or_name_asks_first()
         {
             Start();
             AddDevice(0, 5, Answer(DialogResult.OK));
             Sample.File().Save(Path.Combine(dir, "5.IM3"));
             Sample.File().Save(Path.Combine(dir, "6.IM2"));
+            Sample.File().Save(Path.Combine(dir, "5_copy.IM2"));
             Assert.Equal("Error!", Import(Path.Combine(dir, "5.IM3"), Answer(DialogResult.OK))[1]);
             Assert.Equal("Warning!", Import(Path.Combine(dir, "6.IM2"), Answer(DialogResult.Cancel))[1]);
+            Assert.Equal("Warning!", Import(Path.Combine(dir, "5_copy.IM2"), Answer(DialogResult.Cancel))[1]);
+            Assert.Equal(0, Count("dbIns_sost"));
+
+            //блок минутных данных доходит до конца файла без слова 0xFFFFFFFF
+            byte[] broken = File.ReadAllBytes(Path.Combine(dir, "6.IM2"));
+            int end = 14417920;
+            while (BitConverter.ToUInt32(broken, end) != 0xFFFFFFFF) end += 4;
+            File.WriteAllBytes(Path.Combine(dir, "5.IM2"), broken.Take(end).ToArray());
+            string box = null;
+            Exception error = Assert.ThrowsAny<Exception>(() => Import(Path.Combine(dir, "5.IM2"), f => { box = f.Text; f.DialogResult = DialogResult.OK; }));
+            Assert.IsType<InvalidDataException>(error.InnerException);
+            Assert.Equal("Error!", box);
             Assert.Equal(0, Count("dbIns_sost"));
             Import(Path.Combine(dir, "6.IM2"), Answer(DialogResult.OK));
             Assert.Equal(12, Count("dbIns_sost"));

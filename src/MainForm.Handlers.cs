@@ -359,6 +359,11 @@ namespace Keeper_2._0
             fl_arh_change = true;
             tnd = null;
             TreeView_construction();
+            if (e.Error != null)//чтение файла прервано ошибкой - сообщаем пользователю
+            {
+                Cursor = Cursors.Default;
+                MessageBox.Show(e.Error.Message, "Error!");
+            }
         }
          
 

@@ -150,6 +150,7 @@ namespace Keeper_2._0
         {
             //получаем id и номер удаляемого прибора
             nSelectDevInd = toolStripComboBox1.SelectedIndex;
+            if (nSelectDevInd < 0) return;//приборов нет
             string[] tempstr = toolStripComboBox1.Text.Split(' ', '.');
             int nTempType = Convert.ToInt32(tempstr[1], 10);
             int nTempID = Convert.ToInt32(tempstr[3], 10);
@@ -204,6 +205,7 @@ namespace Keeper_2._0
         //Выбор всех новых файлов для выбранного прибора
         private void всеНовыеToolStripMenuItem_Click(object sender, EventArgs e)//запуск бэкграунд воркер для чтения и записи в бд данных, чтобы не зависало приложение
         {
+            if (toolStripComboBox1.SelectedIndex < 0) return;//приборов нет
             splitContainer1.Enabled = false;
             splitContainer2.Enabled = false;
             splitContainer3.Enabled = false;
@@ -261,7 +263,7 @@ namespace Keeper_2._0
                     }
                     else//если все выбрано правильно 
                     {
-                        if (Convert.ToInt32(tempstr[3], 10) != Convert.ToInt32(fileName, 10))//если номер не совпадает с названием файла -спрашиваем пользователя
+                        if (!int.TryParse(fileName, out int fileNum) || Convert.ToInt32(tempstr[3], 10) != fileNum)//если номер не совпадает с названием файла -спрашиваем пользователя
                         {
                             DialogResult dialogResult_1 = MessageBox.Show("No match in file name!", "Warning!", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
                             if (dialogResult_1 == DialogResult.OK)//если он подтверждает - обнуляем прогрессбары и вызываем процедуру чтения данных
@@ -433,7 +435,7 @@ namespace Keeper_2._0
                     Pos = Pos + 4;
                 }
             }
-            catch { }
+            catch { throw new InvalidDataException("Wrong File!"); }//блок не закрыт словом 0xFFFFFFFF до конца файла
         }
         private void data_translate(int Pos,byte[] scan,ref double[,] mas)//сохраняем осциллограммы в массив
         {
