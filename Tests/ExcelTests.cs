@@ -16,6 +16,8 @@ namespace Keeper.Tests
             "Мощн. по осн. частоте", "Нулевая последовательность", "Гармоники напряжения", "Гармоники токов",
             "Гармоники мощностей", "Минутные значения U и I", "Минутные значения P и Q", "Мощн. с учетом искажений" };
 
+        Form dialog;
+
         /// <summary>экспорт архива archive: листы sheets (без них — «Все»), сохранение в .xls; книга, прочитанная NPOI</summary>
         HSSFWorkbook Export(int archive, params int[] sheets)
         {
@@ -23,6 +25,7 @@ namespace Keeper.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             OnDialogs(f =>
             {
+                dialog = f;
                 Control<ComboBox>(f, "interval_cmb").SelectedIndex = archive;
                 Control<CheckBox>(f, "all_chb").Checked = sheets.Length == 0;
                 foreach (int i in sheets) Control<CheckedListBox>(f, "param_clb").SetItemChecked(i, true);
@@ -42,6 +45,7 @@ namespace Keeper.Tests
         {
             Imported();
             HSSFWorkbook wb = Export(0);
+            Assert.True(dialog.IsDisposed);
             Assert.Equal(names.Concat(new[] { " " }), Enumerable.Range(0, wb.NumberOfSheets).Select(i => wb.GetSheetName(i)));
             foreach (string name in names)
             {
@@ -86,6 +90,18 @@ namespace Keeper.Tests
                 new[] { 1, 2 }.Select(r => Cell(wb, names[0], r, 0).DateCellValue.Value));
             Assert.Equal(2, wb.GetSheet(names[0]).LastRowNum);
             Assert.Equal(0, wb.GetSheet(names[13]).LastRowNum);//минутных записей во втором архиве нет
+        }
+
+        [Fact]
+        public void An_interval_with_the_meter_off_leaves_its_frequency_cells_empty()
+        {
+            Start();
+            AddDevice(0, 5, Answer(DialogResult.OK));
+            Sample.MeterOff().Save(Path.Combine(dir, "5.IM2"));
+            Import(Path.Combine(dir, "5.IM2"));
+            HSSFWorkbook wb = Export(1, 0);
+            Assert.Equal(new DateTime(2024, 1, 17, 16, 0, 0), Cell(wb, names[0], 3, 0).DateCellValue);
+            Assert.All(Enumerable.Range(1, 6), c => Assert.Null(Cell(wb, names[0], 3, c)));
         }
 
         [Fact]

@@ -48,6 +48,14 @@ namespace Keeper.Tests
             return f;
         }
 
+        /// <summary>Sample и 10-минутная запись 17.01.2024 16:00 с частотой 0 во всех 60 значениях (прибор без сети)</summary>
+        public static ImFile MeterOff()
+        {
+            ImFile f = File();
+            Interval(f, new DateTime(2024, 1, 17, 16, 0, 0), 0, 1, Ua);
+            return f;
+        }
+
         static void Event(ImFile f, DateTime t, int type)
         {
             f.Add(ImFile.Osn, t, 3, type, 0, 0, 0);

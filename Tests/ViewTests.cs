@@ -153,6 +153,19 @@ namespace Keeper.Tests
         }
 
         [Fact]
+        public void A_record_with_the_meter_off_shows_no_frequency_shares()
+        {
+            Start();
+            AddDevice(0, 5, Answer(DialogResult.OK));
+            Sample.MeterOff().Save(Path.Combine(dir, "5.IM2"));
+            Import(Path.Combine(dir, "5.IM2"));
+            Show(0, Archive(1));
+            Assert.Equal(new[] { "", "", "", "", "", "" }, Enumerable.Range(1, 6).Select(c => Cell(1, 2, c)));
+            Show(0, Archive(1).Nodes[2]);
+            Assert.Equal(new[] { "", "", "", "", "", "" }, Enumerable.Range(1, 6).Select(c => Cell(1, 0, c)));
+        }
+
+        [Fact]
         public void Minute_data_show_voltages_currents_and_powers()
         {
             Imported();

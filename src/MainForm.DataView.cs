@@ -249,7 +249,7 @@ namespace Keeper_2._0
                                 for (int h = 0; h < 6; h++)
                                 {
                                     summ[h] += f_cnt[h];
-                                    itm.SubItems.Add(string.Format("{0:0.0}", f_cnt[h] * 1d / pok * 100d));
+                                    itm.SubItems.Add(pok == 0 ? "" : string.Format("{0:0.0}", f_cnt[h] * 1d / pok * 100d));//без верных значений частоты долей нет
                                 }
                                 listView1.Items.Add(itm);
                                 Array.Clear(f_cnt, 0, 6);
@@ -289,7 +289,7 @@ namespace Keeper_2._0
                             }
                             ListViewItem itm = new ListViewItem(data_10m.Rows[i_in_table][1].ToString());
                             for (int h = 0; h < 6; h++)
-                                itm.SubItems.Add(string.Format("{0:0.0}", f_cnt[h] * 1d / pok * 100d));
+                                itm.SubItems.Add(pok == 0 ? "" : string.Format("{0:0.0}", f_cnt[h] * 1d / pok * 100d));
                             listView1.Items.Add(itm);
                             Zedgraf_F(f_cnt, 1);
                         }

@@ -24,7 +24,9 @@ namespace Keeper_2._0
                 {
                     excelForm.timeIntervals[i] = tnd[i].Text; 
                 }
-                if (ef.ShowDialog() == DialogResult.OK) //если пользователь выбрал интервал
+                DialogResult res = ef.ShowDialog();
+                ef.Dispose();
+                if (res == DialogResult.OK) //если пользователь выбрал интервал
                 {
                     this.Cursor = Cursors.WaitCursor;
                     DateTime d1 = Convert.ToDateTime(excelForm.selectedInterval.Split('-')[0]);
@@ -80,6 +82,7 @@ namespace Keeper_2._0
                                     if (Convert.ToDouble(data_10m.Rows[i][k + 2]) - 50.0 > +0.4000) T2u++;
                                     count++;
                                 }
+                                if (count == 0) { j++; continue; } //прибор без сети: значений частоты нет
 
                                 fd = fd / count; //Средняя частота
 

@@ -158,7 +158,7 @@ namespace Keeper_2._0
 
             // Размер сетки.
             myPane3.YAxis.MajorGrid.PenWidth = 1.0F;
-            myPane3.YAxis.MajorGrid.PenWidth = 1.0F;
+            myPane3.XAxis.MajorGrid.PenWidth = 1.0F;
 
 
 
