@@ -139,12 +139,12 @@ namespace Keeper.Tests
             return boxes;
         }
 
-        /// <summary>прибор № 5 (type: 0 — КЭ.02 … 3 — КЭ.05) с импортированным файлом Sample (схема shema)</summary>
-        protected void Imported(int shema = 1, int type = 0)
+        /// <summary>прибор № 5 (type: 0 — КЭ.02 … 3 — КЭ.05) с импортированным файлом file (без него — Sample со схемой shema)</summary>
+        protected void Imported(int shema = 1, int type = 0, ImFile file = null)
         {
             Start();
             AddDevice(type, 5, Answer(DialogResult.OK));
-            Sample.File(shema).Save(Path.Combine(dir, "5.IM" + (type + 2)));
+            (file ?? Sample.File(shema)).Save(Path.Combine(dir, "5.IM" + (type + 2)));
             Import(Path.Combine(dir, "5.IM" + (type + 2)));
         }
 

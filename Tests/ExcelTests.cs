@@ -95,10 +95,7 @@ namespace Keeper.Tests
         [Fact]
         public void An_interval_with_the_meter_off_leaves_its_frequency_cells_empty()
         {
-            Start();
-            AddDevice(0, 5, Answer(DialogResult.OK));
-            Sample.MeterOff().Save(Path.Combine(dir, "5.IM2"));
-            Import(Path.Combine(dir, "5.IM2"));
+            Imported(file: Sample.MeterOff());
             HSSFWorkbook wb = Export(1, 0);
             Assert.Equal(new DateTime(2024, 1, 17, 16, 0, 0), Cell(wb, names[0], 3, 0).DateCellValue);
             Assert.All(Enumerable.Range(1, 6), c => Assert.Null(Cell(wb, names[0], 3, c)));

@@ -161,16 +161,13 @@ namespace Keeper.Tests
         [Fact]
         public void An_archive_without_records_gets_no_verdicts_and_one_without_frequency_no_frequency_verdict()
         {
-            Start();
-            AddDevice(0, 5, Answer(DialogResult.OK));
             ImFile f = Sample.File();
             f.Add(ImFile.Osn, new DateTime(2024, 1, 18, 1, 0, 0), 3, 2, 0, 0, 0);//архив 01:00–01:05 без 10-минутных записей
             f.Add(ImFile.Osn, new DateTime(2024, 1, 18, 1, 5, 0), 3, 3, 0, 0, 0);
             f.Add(ImFile.Osn, new DateTime(2024, 1, 18, 2, 0, 0), 3, 2, 0, 0, 0);//архив с одной записью, где частота 0
             Sample.Interval(f, new DateTime(2024, 1, 18, 2, 10, 0), 0, 1, Sample.Ua);
             f.Add(ImFile.Osn, new DateTime(2024, 1, 18, 2, 20, 0), 3, 3, 0, 0, 0);
-            f.Save(Path.Combine(dir, "5.IM2"));
-            Import(Path.Combine(dir, "5.IM2"));
+            Imported(file: f);
             string text = Protocol(2, false, "5", "10");
             foreach (string verdict in new[] { "dU_Result", "dF_Result", "kU_Result", "kUn_Result", "k2_Result", "k0_Result" })
                 Assert.Equal("Отсутствует", Param(text, verdict));

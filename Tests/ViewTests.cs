@@ -155,10 +155,7 @@ namespace Keeper.Tests
         [Fact]
         public void A_record_with_the_meter_off_shows_no_frequency_shares()
         {
-            Start();
-            AddDevice(0, 5, Answer(DialogResult.OK));
-            Sample.MeterOff().Save(Path.Combine(dir, "5.IM2"));
-            Import(Path.Combine(dir, "5.IM2"));
+            Imported(file: Sample.MeterOff());
             Show(0, Archive(1));
             Assert.Equal(new[] { "", "", "", "", "", "" }, Enumerable.Range(1, 6).Select(c => Cell(1, 2, c)));
             Show(0, Archive(1).Nodes[2]);
